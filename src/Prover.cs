@@ -1,0 +1,47 @@
+using System;
+using System.IO;
+using Microsoft.FSharp.Core;
+using Microsoft.FSharp.Collections;
+using Component = Components.Component;
+
+[CompilationMapping(SourceConstructFlags.Module)]
+public static partial class Prover
+{
+
+	[CompilationArgumentCounts(new int[] { 1, 1, 1, 1 })]
+	public static void prove(string directory, FSharpList<int> initialCounts, FSharpList<Component> comps, string headPath)
+	{
+	  DirectoryInfo value = Directory.CreateDirectory(directory);
+	  // Throws if comps is empty or the first component has no reactions. The reactant vector
+	  // length of the smallest reaction is taken as the species count for every component.
+	  proveHelper<string>(directory, initialCounts, comps.Head.reactions.MinimumElement.reactants.Length);
+	  {
+	    FSharpList<Component> list = comps;
+	    FSharpList<Component> list2 = list.TailOrNull;
+	    // The last cons cell's tail is the empty list, which is not null, so every component is
+	    // handled. Components with children are proved as a composition of the two.
+	    while (list2 != null)
+	    {
+	      Component head = list.HeadOrDefault;
+	      if (head.children == null)
+	      {
+	        proveComponent<string>(directory, head);
+	      }
+	      else
+	      {
+	        FSharpOption<Tuple<Component, Component>> children = head.children;
+	        proveComposition<string>(directory, initialCounts, children.Value.Item1, children.Value.Item2, head);
+	      }
+	      list = list2;
+	      list2 = list.TailOrNull;
+	    }
+	  }
+	  // An existing head.thy is never overwritten, so edits to it survive reruns. File.Copy throws
+	  // if headPath is missing.
+	  if (!File.Exists(string.Format("{0}/head.thy", directory)))
+	  {
+	    File.Copy(headPath, string.Format("{0}/head.thy", directory));
+	  }
+	}
+
+}

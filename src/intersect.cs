@@ -1,0 +1,87 @@
+using System;
+using Microsoft.FSharp.Core;
+using Microsoft.FSharp.Collections;
+using Component = Components.Component;
+using Reaction = Reactions.Reaction;
+
+static class Intersect {
+    /// <summary>
+    /// Emits one inequality fact ne{r1}a{r2} for every pair in comp0 × comp1, so output grows with
+    /// the product of the two reaction counts.
+    /// </summary>
+    public static string rxnsNotEq(Component comp0, Component comp1)
+        => Helper.buildString<Tuple<Reaction, Reaction>>(
+            Helper.cartesianProduct<Reaction, Reaction>(comp0.reactions,
+                                                        comp1.reactions), 
+            "", FSharpFunc<Tuple<Reaction, Reaction>, string>.FromConverter 
+                ((Tuple<Reaction, Reaction> _arg1) => {
+                    Reaction r1 = _arg1.Item1, r2 = _arg1.Item2;
+
+
+                    return $"\r\n    obtain rs0 ps0 rs1 ps1 where rp_init: \"(Rxn rs0 ps0) = rxn{r1.id} ∧ (Rxn rs1 ps1) = rxn{r2.id}\"" +
+                           "\r\n        by (metis rxn.exhaust)" +
+                           $"\r\n    hence \"{Reactions.rpVal<string, string>("rs0", "ps0", r1)} ∧ {Reactions.rpVal<string, string>("rs1", "ps1", r2)}\"" +
+                           $"\r\n        using rxn{r1.id}_def rxn{r2.id}_def by (metis rxn.inject)" +
+                           "\r\n    hence \"rs0 ≠ rs1 ∨ ps0 ≠ ps1\"" +
+                           "\r\n        by auto" +
+                           $"\r\n    hence ne{r1.id}a{r2.id}: \"rxn{r1.id}≠rxn{r2.id}\"" +
+                           "\r\n        using rp_init by (metis rxn.inject)" +
+                           "\r\n        ";
+            }));
+
+    /// <summary>
+    /// Recursively collects the rxns_def names of a component and all its descendants, so the
+    /// prover can unfold the full reaction set. A leaf (null children) adds only its own name.
+    /// </summary>
+    public static string recRxnsDef(Component comp){
+        string str1;
+        var s0 = comp.children;
+
+        string str2;
+        if (s0 != null) {
+                    var ch = s0.Value;
+                    var right = ch.Item2;
+                    var left = ch.Item1;
+                    str1 = Intersect.recRxnsDef(left);
+                    str2 = Intersect.recRxnsDef(right);
+                } else {
+                    str1 = "";
+                    str2 = "";
+                }
+        return $"{comp.name}.rxns_def {str1} {str2}";
+    }
+
+    /// <summary>
+    /// Uses the ne{r.id}a{rxn.id} facts, named with comp0's reaction first, which rxnsNotEq must
+    /// have emitted for exactly these pairs.
+    /// </summary>
+    public static string rxnNotIn(Component comp0, Reaction rxn) {
+        var str = Helper.buildString(
+                                SetModule.Map((FSharpFunc<Reaction, Tuple<Reaction, Reaction>>.FromConverter((Reaction r) => new Tuple<Reaction, Reaction>(r, rxn))), 
+                                comp0.reactions), " ", 
+            FSharpFunc<Tuple<Reaction, Reaction>, string>.FromConverter 
+                        (pair => { Reaction r = pair.Item1, r0 = pair.Item2;
+                                   return $"ne{r0.id}a{r.id}"; }));
+        return $"from {str} have rxn{rxn.id}_notin: \"rxn{rxn.id}∉{comp0.name}.rxns\" using {recRxnsDef(comp0)} by force";
+    }
+
+    /// <summary>
+    /// Each rxn{id}_notin lemma is emitted before none_in collects them all; that order must hold.
+    /// </summary>
+    public static string rxnsNotIn(Component comp0, Component comp1) {
+        var str1 = Helper.buildString(comp1.reactions, "\n", 
+            FSharpFunc<Reaction, string>.FromConverter(rxn => Intersect.rxnNotIn(comp0, rxn)));
+        var str2 = Helper.buildString(comp1.reactions, " ", 
+            FSharpFunc<Reaction, string>.FromConverter(rxn => $"rxn{rxn.id}_notin"));
+        var str3 = Helper.buildString(comp1.reactions, " ∧ ", FSharpFunc<Reaction, string>.FromConverter(r => $"rxn{r.id}∉{comp0.name}.rxns"));
+
+        return $"{str1}\r\n    from {str2} have none_in: \"{str3}\" by auto";
+    }
+
+    /// <summary>
+    /// Disjunction saying varName equals one of comp0's reactions.
+    /// </summary>
+    public static string rxnPoss<a>(Component comp0, a varName) 
+        => Helper.buildString(comp0.reactions, " ∨ ", FSharpFunc<Reaction, string>.FromConverter 
+            (r => $"{varName}=rxn{r.id}"));
+}
