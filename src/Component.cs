@@ -1,11 +1,12 @@
-using Components;
+using static Components;
+using stochLang;
 
 /// <summary>
 /// Builds one complete theory file for a single component, so the output only makes sense alongside
 /// the "head" and "helper" theories named in its imports clause; lemmas such as preservation,
 /// already_sink, mol_counts and bounded_def are referenced but never defined here.
 /// </summary>
-public static class Component{
+public static class ComponentProof{
     /// <summary>
     /// The lemma order in the returned text is load-bearing: later proofs cite earlier ones by name
     /// (terminal is used in terminates, invar0 in finite_states, mol_N in dependencies_contra and
@@ -66,7 +67,7 @@ fun invar0_cond:: ""state ⇒ nat ⇒ state ⇒ bool""
     where
     ""invar0_cond (Valid ms) i (Valid ns) = (
         length ns = {molNum} 
-        ∧ {Helper.buildString(comp.invariants, "\n\t\t\t∧", inv => Invar.InvarProp.invarString("ns", "ms", inv.Item1, inv.Item2, inv.Item3))}
+        ∧ {Helper.buildString(comp.invariants, "\n\t\t\t∧", inv => Result.goalString("ns", "ms", inv.Item1, inv.Item2, inv.Item3))}
     )""
     | ""invar0_cond _ _ _ = False""
 
@@ -84,7 +85,7 @@ proof
 qed
 
 lemma invar0: ""length ms = {molNum} ∧ rxns_univ rxns xs ∧ reacts xs (Valid ms) = Valid ns
-    ⟶ {Helper.buildString(comp.invariants, "\n\t\t\t∧", inv => Invar.InvarProp.invarString("ns", "ms", inv.Item1, inv.Item2, inv.Item3))}""
+    ⟶ {Helper.buildString(comp.invariants, "\n\t\t\t∧", inv => Result.goalString("ns", "ms", inv.Item1, inv.Item2, inv.Item3))}""
 proof
     assume hyp: ""length ms = {molNum} ∧ rxns_univ rxns xs ∧ reacts xs (Valid ms) = Valid ns""
     hence base: ""invar0_cond (Valid ms) 0 (Valid ms)"" by auto
@@ -95,7 +96,7 @@ proof
     ⟶ invar0_cond (Valid ms) (n+1) (react x (Valid as))"" by blast
     from constr exist base pres hyp preservation have ""invar0_cond (Valid ms) (length xs) (Valid ns)"" 
     by metis
-    thus ""{Helper.buildString(comp.invariants, "\n\t\t\t∧", inv => Invar.InvarProp.invarString("ns", "ms", inv.Item1, inv.Item2, inv.Item3))}"" by auto
+    thus ""{Helper.buildString(comp.invariants, "\n\t\t\t∧", inv => Result.goalString("ns", "ms", inv.Item1, inv.Item2, inv.Item3))}"" by auto
 qed
 
 lemma result: ""length ms = {molNum} ∧ sink rxns (Valid ns) ∧ rxns_univ rxns xs ∧ reacts xs (Valid ms) = Valid ns
@@ -198,7 +199,7 @@ proof
 ⟶ (∀i<{molNum}. ns!i≤cs!i)""
           proof
             assume hyp: ""rxns_univ rxns xs ∧ reacts xs (Valid ms) = (Valid ns)""
-            hence ""{Helper.buildString(comp.invariants, "\n\t\t\t∧", inv => Invar.InvarProp.invarString("ns", "ms", inv.Item1, inv.Item2, inv.Item3))}""
+            hence ""{Helper.buildString(comp.invariants, "\n\t\t\t∧", inv => Result.goalString("ns", "ms", inv.Item1, inv.Item2, inv.Item3))}""
                 using invar0 ms_len by force
             hence ""{Finite.upperBoundInvar(comp, "ns", "ms")}"" 
               by auto

@@ -13,8 +13,8 @@ using static Intersect;
 using static ComposeResult;
 using static Ordering;
 using static Result;
-using static Direct;
-using static Finite;
+using static stochLang.Direct;
+using static Components.Finite;
 
 public static class Compose
 {

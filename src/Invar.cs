@@ -15,8 +15,6 @@ public static class Invar{
     public static string invariants<a>(Component comp, a reach, a init) =>
 
         Helper.buildString(comp.invariants, "\n\t\t\t∧", FuncConvert.FromFunc((Tuple<FSharpSet<Cond>, FSharpSet<Cond>, bool> tupledArg) =>  {
-            // The third element selects whether the conditions are joined by conjunction or
-            // disjunction in the goal string.
             FSharpSet<Cond> X = tupledArg.Item1;
             FSharpSet<Cond> Y = tupledArg.Item2;
             bool isAnd = tupledArg.Item3;

@@ -4,7 +4,7 @@ using System.Numerics;
 using Microsoft.FSharp.Collections;
 using Microsoft.FSharp.Core;
 using Goal = System.Tuple<Microsoft.FSharp.Collections.FSharpSet<Components.Cond>, Microsoft.FSharp.Collections.FSharpSet<Components.Cond>, bool>;
-using Start = System.Tuple<Microsoft.FSharp.Collections.FSharpSet<Components.Cond>, Microsoft.FSharp.Collections.FSharpList<Reactions.Reaction>>;
+using StartCase = System.Tuple<Microsoft.FSharp.Collections.FSharpSet<Components.Cond>, Microsoft.FSharp.Collections.FSharpList<Reactions.Reaction>>;
 
 public static partial class PhaseTransition
 {
@@ -77,7 +77,7 @@ public static partial class PhaseTransition
                     cond(Components.Comparator.Eq, term(-1, zi, init, 0), term(1, -1, init, 0), term(2, c, reach, 0), term(-2, c, init, 0))),
                 false)),
 
-        /*starts : */setOf(new Start(SetModule.Empty<Components.Cond>(),
+        /*starts : */setOf(new StartCase(SetModule.Empty<Components.Cond>(),
             SetModule.ToList(SetModule.Filter(FSharpFunc<Reactions.Reaction, bool>.FromConverter(x => ListModule.Item(zi, x.reactants) == 2L), network.reactions)))),
 
         /*filter : */ListModule.Map(FSharpFunc<int, FSharpSet<Components.SpeciesScale>>.FromConverter(idx =>
@@ -153,7 +153,7 @@ public static partial class PhaseTransition
                     cond(Components.Comparator.LTE, term(-1, b, reach, 0), term(1, -1, init, 0))),
                 false)),
 
-        /*starts : */setOf(new Start(SetModule.Empty<Components.Cond>(),
+        /*starts : */setOf(new StartCase(SetModule.Empty<Components.Cond>(),
             ListModule.Append(
                 SetModule.ToList(SetModule.Filter(FSharpFunc<Reactions.Reaction, bool>.FromConverter(x => ListModule.Item(zn, x.reactants) == 2L), network.reactions)),
                 ListModule.Append(
@@ -166,6 +166,107 @@ public static partial class PhaseTransition
             rangeList(0, network.names.Length - 1)),
 
         FSharpOption<Tuple<Components.Component, Components.Component>>.None);
+    }
+
+    /// <summary>
+    /// One fold step over the rungs; the head of compositions is the latest entry. An empty list
+    /// becomes the rung alone. Otherwise the head and rung i are composed, carrying goals and the
+    /// halving goal of rung i: 2^(i+1)·Z{i+1} at reach ≤ Z0 at start ≤ 2^(i+1)·Z{i+1} + 2^(i+1) - 1.
+    /// </summary>
+    public static FSharpList<Components.Component> ladderCompose<T>(T network, FSharpFunc<string, int> mol, FSharpSet<Goal> goals, FSharpList<Components.Component> compositions, int i, Components.Component rung)
+    {
+        if (compositions.IsEmpty)
+        {
+            return FSharpList<Components.Component>.Cons(rung, compositions);
+        }
+        var z0 = mol.Invoke("Z0");
+        var zNext = mol.Invoke($"Z{i + 1}");
+        var scale = BigInteger.Pow(2, i + 1);
+        var init = Components.StartEnd.Init;
+        var reach = Components.StartEnd.Reach;
+        var halving = new Goal(setOf<Components.Cond>(), setOf(
+            cond(Components.Comparator.LTE, term(scale, zNext, reach, 0), term(-1, z0, init, 0)),
+            cond(Components.Comparator.LTE, term(-scale, zNext, reach, 0), term(1, z0, init, 0), term(1 - scale, -1, reach, 0))),
+            false);
+        var head = compositions.Head;
+
+        return FSharpList<Components.Component>.Cons(new Components.Component(
+            $"composition_{string.Concat(rangeList(0, i))}",
+            head.reactions + rung.reactions,
+            setOf<Goal>(),
+            goals + setOf(halving),
+            setOf<StartCase>(),
+            FSharpList<FSharpSet<Components.SpeciesScale>>.Empty,
+            FSharpOption<Tuple<Components.Component, Components.Component>>.Some(Tuple.Create(head, rung))), compositions);
+    }
+
+    /// <summary>
+    /// The goals of every composition from the first R rung on: Z0 at start ≤ 2^(m+1) - 1 leaves
+    /// no R, and 2^(m+1) ≤ Z0 at start gives at least one R.
+    /// </summary>
+    public static FSharpSet<Goal> redGoals(int m, FSharpFunc<string, int> mol)
+    {
+        var z0 = mol.Invoke("Z0");
+        var r = mol.Invoke("R");
+        var threshold = BigInteger.Pow(2, m + 1);
+        var init = Components.StartEnd.Init;
+        var reach = Components.StartEnd.Reach;
+
+        return setOf(
+            new Goal(
+                setOf(cond(Components.Comparator.LTE, term(-1, z0, init, 0), term(threshold, -1, init, 0))),
+                setOf(cond(Components.Comparator.LTE, term(-1, r, reach, 0), term(1, -1, init, 0))),
+                false),
+            new Goal(
+                setOf(cond(Components.Comparator.LTE, term(1, z0, init, 0), term(1 - threshold, -1, init, 0))),
+                setOf(cond(Components.Comparator.Eq, term(1, r, reach, 0))),
+                true));
+    }
+
+    /// <summary>
+    /// The last composition, of the ladder and the phase component: with Z0 at start between
+    /// 2^(m+1) and 2^n - 1 the network ends red, between 2 and 2^(m+1) - 1 or from 2^n on it ends blue.
+    /// </summary>
+    public static Components.Component phaseCompose<T>(int m, int n, T network, FSharpFunc<string, int> mol, Components.Component ladder, Components.Component phase)
+    {
+        var z0 = mol.Invoke("Z0");
+        var r = mol.Invoke("R");
+        var b = mol.Invoke("B");
+        var red = BigInteger.Pow(2, m + 1);
+        var top = BigInteger.Pow(2, n);
+        var init = Components.StartEnd.Init;
+        var reach = Components.StartEnd.Reach;
+
+        return new Components.Component(
+            $"composition_{string.Concat(rangeList(0, n))}",
+            ladder.reactions + phase.reactions,
+            setOf<Goal>(),
+            setOf(
+                new Goal(
+                    setOf(
+                        cond(Components.Comparator.LTE, term(-1, z0, init, 0), term(red, -1, init, 0)),
+                        cond(Components.Comparator.LTE, term(1, z0, init, 0), term(1 - top, -1, init, 0))),
+                    setOf(
+                        cond(Components.Comparator.Eq, term(1, b, reach, 0)),
+                        cond(Components.Comparator.LTE, term(-1, r, reach, 0), term(1, -1, init, 0))),
+                    false),
+                new Goal(
+                    setOf(
+                        cond(Components.Comparator.LTE, term(1, z0, init, 0), term(1 - red, -1, init, 0)),
+                        cond(Components.Comparator.LTE, term(-1, z0, init, 0), term(2, -1, init, 0))),
+                    setOf(
+                        cond(Components.Comparator.Eq, term(1, r, reach, 0)),
+                        cond(Components.Comparator.LTE, term(-1, b, reach, 0), term(1, -1, init, 0))),
+                    true),
+                new Goal(
+                    setOf(cond(Components.Comparator.LTE, term(-1, z0, init, 0), term(top, -1, init, 0))),
+                    setOf(
+                        cond(Components.Comparator.Eq, term(1, r, reach, 0)),
+                        cond(Components.Comparator.LTE, term(-1, b, reach, 0), term(1, -1, init, 0))),
+                    false)),
+            setOf<StartCase>(),
+            FSharpList<FSharpSet<Components.SpeciesScale>>.Empty,
+            FSharpOption<Tuple<Components.Component, Components.Component>>.Some(Tuple.Create(ladder, phase)));
     }
 
     public static FSharpFunc<string, Unit> proveFull(string dir, int m, int n)

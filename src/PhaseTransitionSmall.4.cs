@@ -566,14 +566,14 @@ public static partial class PhaseTransitionSmall {
   }
 
   [Serializable]
-  internal sealed partial class LeakingZ1Interactions : FSharpFunc<int, FSharpSet<Components.SpeciesScale>> {
+  internal sealed partial class LeakingWInteractions : FSharpFunc<int, FSharpSet<Components.SpeciesScale>> {
     /// <summary>
     /// The network whose species names are resolved to indices; it is set once by the constructor.
     /// </summary>
     public Reactions.Network network;
 
     [DebuggerNonUserCode]
-    internal LeakingZ1Interactions(Reactions.Network network) {
+    internal LeakingWInteractions(Reactions.Network network) {
       this.network = network;
     }
   }

@@ -13,7 +13,7 @@ public static partial class PhaseTransitionSmall
 {
 
     [Serializable]
-    internal sealed partial class cd : FSharpFunc<int, FSharpSet<SpeciesScale>>
+    internal sealed partial class FinalComponents : FSharpFunc<int, FSharpSet<SpeciesScale>>
     {
         /// <summary>
         /// Maps a species index to its bounding group, each member at scale 1. B and R share the

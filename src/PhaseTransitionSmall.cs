@@ -4,24 +4,16 @@ using System.Numerics;
 using Microsoft.FSharp.Collections;
 using Microsoft.FSharp.Core;
 
-using static Utils.Utils;
-using NoiseStructures;
-using Language;
-using Biocham;
-using crnParse;
-using sbpoc;
 using static Reactions;
-using Solutions;
 using static Components;
-using Solver;
 
 public static partial class PhaseTransitionSmall {
 
     /// <summary>
     /// Builds four stage components and three nested compositions over one parsed network, and
     /// returns a routine that runs the proof over all seven. The file is read and every component
-    /// is built once, when this method is called. Each call of the returned routine only builds a
-    /// fresh Configuration from those prebuilt parts.
+    /// is built once, when this method is called. Each call of the returned routine only proves
+    /// those prebuilt parts into ./proof_small_simple.
     /// </summary>
     public static FSharpFunc<string, Unit> proveSmallTheHardWay() {
 		// The path is relative, so it resolves against the process working directory, not against
@@ -898,15 +890,10 @@ public static partial class PhaseTransitionSmall {
 				FSharpList<Component>.Cons(composition_01, FSharpList<Component>.Cons(composition_012,
 					FSharpList<Component>.Cons(composition_0123, FSharpList<Component>.Empty)))))));
 
-		// The string argument is never read. The returned function performs a side effect and
-		// returns Unit.
-		return FuncConvert.FromAction<string>(s => {
-			// HelloWorldExecutable.output is passed in as the output callback. A new Configuration
-			// is built on every call, from the same initialState and the same component list.
-			Configuration config = new Configuration(initialState, components, new Action<string>(HelloWorldExecutable.output) );
-			// The proof runs on the configuration's front and back as built by the Configuration
-			// constructor.
-			proveSucceedConstraints(config.front, config.back);
+		// The string argument is the head theory's path. The returned function writes the theories
+		// of the same initialState and component list on every call, and returns Unit.
+		return FuncConvert.FromAction<string>(headPath => {
+			Prover.prove("./proof_small_simple", initialState, components, headPath);
 		});
     }
 }

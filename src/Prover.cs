@@ -8,6 +8,29 @@ using Component = Components.Component;
 public static partial class Prover
 {
 
+	/// <summary>
+	/// Writes helper.thy: the start states and the index facts that every component and
+	/// composition theory imports and the head theory does not hold. File.WriteAllText writes
+	/// UTF-8, which the theories' symbols need.
+	/// </summary>
+	public static void proveHelper<a>(a directory, FSharpList<int> initialCounts, int speciesCount)
+	{
+	  File.WriteAllText(string.Format("{0}/helper.thy", directory), $"theory helper\r\n    imports Main \"./head\"\r\nbegin\r\n\r\ndefinition start_states :: \"state set\"\r\n  where\r\n    \"start_states = {{Valid xs | xs. length xs = {speciesCount} ∧ {HelperText.startStates(initialCounts)}}}\"\r\n\r\nlemma i_poss_{speciesCount}: \"∀(i::nat)<{speciesCount}. {HelperText.possLtNum(speciesCount)}\"\r\n    by auto\r\n\r\nlemma lt_{speciesCount}: \"{HelperText.allLtNum(speciesCount)}\"\r\n    by auto\r\n\r\nend\r\n");
+	}
+
+	/// <summary>
+	/// Writes the component's theory, named after it.
+	/// </summary>
+	public static void proveComponent<a>(a directory, Component comp)
+	{
+	  File.WriteAllText(string.Format("{0}/{1}.thy", directory, comp.name), ComponentProof.proofText(comp));
+	}
+
+	public static void proveComposition<a>(a directory, FSharpList<int> initialCounts, Component comp0, Component comp1, Component comp)
+	{
+	  File.WriteAllText(string.Format("{0}/{1}.thy", directory, comp.name), Compose.proofText(initialCounts, comp0, comp1, comp));
+	}
+
 	[CompilationArgumentCounts(new int[] { 1, 1, 1, 1 })]
 	public static void prove(string directory, FSharpList<int> initialCounts, FSharpList<Component> comps, string headPath)
 	{

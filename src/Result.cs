@@ -83,6 +83,23 @@ public static partial class Result
         return $"{text}{arg}{text2}";
     }
 
+    /// <summary>
+    /// One goal as "(PRE ⟶ POST)"; each side is a conjunction, and an empty side reads True.
+    /// </summary>
+    public static string goalString<a, b>(a reach, a init, FSharpSet<Cond> pre, FSharpSet<Cond> post, b flag)
+    {
+        return $"({condStrings(reach, init, pre)} ⟶ {condStrings(reach, init, post)})";
+    }
+
+    /// <summary>
+    /// A goal with a term taken modulo something needs presburger; the others close by fastforce.
+    /// </summary>
+    public static string proofMethod(Component comp, FSharpSet<Cond> pre, FSharpSet<Cond> post, bool flag)
+    {
+        bool modular = (pre + post).Any(cond => cond.terms.Any(term => term.modulo != 0));
+        return modular ? "by presburger" : "by fastforce";
+    }
+
     public static string condStrings<a>(a reach, a init, FSharpSet<Cond> conds)
     {
         int num = SetModule.Count<Cond>(conds);

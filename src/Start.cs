@@ -6,6 +6,13 @@ using Microsoft.FSharp.Collections;
 
 public static class Start {
     /// <summary>
+    /// The species count: the length of the reactant vector of the component's reactions.
+    /// </summary>
+    public static int mol_num(Components.Component comp) {
+        return comp.reactions.MinimumElement.reactants.Length;
+    }
+
+    /// <summary>
     /// Only reactants with a positive count yield a condition, so a reaction with no reactants
     /// gives an empty disjunction. The index is the reactant's position in rxn.reactants, not a
     /// species id.

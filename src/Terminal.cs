@@ -33,6 +33,14 @@ public static class Terminal
         return $"{forwardCases(comp)}\r\n        from sub_hyp {cases(comp)} show \"¬sink rxns (Valid ms)\" by auto";
     }
 
+    /// <summary>
+    /// The backward step: every reaction is short of a reactant in ms, so ms is a sink.
+    /// </summary>
+    public static string terminal_backward(Component comp)
+    {
+        return $"\r\n        have \"∀rs ps. (Rxn rs ps)∈rxns ⟶ {rp_options(comp)}\"\r\n            using rxns_def by auto\r\n        hence \"∀rs ps. (Rxn rs ps)∈rxns ⟶ {rpval_options(comp)}\"\r\n            by (simp add: {reaction_defs(comp)})\r\n        hence \"∀rs ps. (Rxn rs ps)∈rxns ⟶ {rsSink(comp)}\"\r\n            using sub_hyp by auto\r\n        thus \"sink rxns (Valid ms)\" using hyp sink_def by auto";
+    }
+
     public static string rsSink(Component comp) 
     {
         int mol_num = Start.mol_num(comp);

@@ -49,7 +49,7 @@ using static Helper;
             // One disjunct per possible leftover amount from 0 to consumption minus production
             // minus one; for consumption 3 and production 1 this gives leftover 0 or 1 joined by
             // "∨". A non-consuming species gives an empty string.
-            string res = buildString(SeqModule.ToList(SeqModule.Init(Math.Max(0, v - p), FuncConvert.FromFunc((int x) => x))), "∨", FuncConvert.FromFunc(subproof));
+            string res = buildString(SeqModule.ToList(SeqModule.Initialize(Math.Max(0, v - p), FuncConvert.FromFunc((int x) => x))), "∨", FuncConvert.FromFunc(subproof));
 
             return res;
         } 
@@ -152,7 +152,7 @@ using static Helper;
         }
 
         public static string someDefs<a, b>(a name, FSharpList<b> rxns) {
-            return buildString(SeqModule.ToList(SeqModule.Init(rxns.Length, FuncConvert.FromFunc((int x) => x + 1))), " ", FuncConvert.FromFunc((int i) => $"{name}{i}"));
+            return buildString(SeqModule.ToList(SeqModule.Initialize(rxns.Length, FuncConvert.FromFunc((int x) => x + 1))), " ", FuncConvert.FromFunc((int i) => $"{name}{i}"));
         }
 
         public static string terminal_state<a, b, c>(Reaction rxn, a reach, b init, c aName) {
@@ -183,7 +183,7 @@ using static Helper;
             // One lemma per species index from 0 to num minus one; a negative num yields no
             // lemmas, so the identifier list from reachedCasesIdentifiers must use the same num to
             // stay in step.
-            return buildString(SeqModule.ToList(SeqModule.Init(Math.Max(0, num), FuncConvert.FromFunc((int x) => x))), "\n", FuncConvert.FromFunc((int i) =>
+            return buildString(SeqModule.ToList(SeqModule.Initialize(Math.Max(0, num), FuncConvert.FromFunc((int x) => x))), "\n", FuncConvert.FromFunc((int i) =>
     
                     $@"
         have ilt{i}_{rxnIdx}: ""∀i. i={i}⟶(a{rxnIdx+1}=0 ∨ ns{rxnIdx}!i ≥ rs{rxnIdx+1}!i+(rs{rxnIdx+1}!i-ps{rxnIdx+1}!i)*(a{rxnIdx+1}-1)) 
@@ -192,7 +192,7 @@ using static Helper;
         }
 
         public static string reachedCasesIdentifiers<a>(a rxnIdx, int num) {
-            return buildString(SeqModule.ToList(SeqModule.Init(Math.Max(0, num), FuncConvert.FromFunc((int x) => x))), " ", FuncConvert.FromFunc((int i) =>
+            return buildString(SeqModule.ToList(SeqModule.Initialize(Math.Max(0, num), FuncConvert.FromFunc((int x) => x))), " ", FuncConvert.FromFunc((int i) =>
     
                     $@"ilt{i}_{rxnIdx}"));
         }
@@ -298,7 +298,7 @@ using static Helper;
                     string conds = Result.condStrings(ns_d, ns_d, new FSharpSet<Cond>(neededConds));
                     // The initial-state facts for every depth so far, from 0 to the current depth,
                     // are needed by the presburger step.
-                    string initNames = buildString(SeqModule.ToList(SeqModule.Init(depth + 1, FuncConvert.FromFunc((int x) => x))), " ", FuncConvert.FromFunc((int x) => $"ns_init{x}"));
+                    string initNames = buildString(SeqModule.ToList(SeqModule.Initialize(depth + 1, FuncConvert.FromFunc((int x) => x))), " ", FuncConvert.FromFunc((int x) => $"ns_init{x}"));
                     // The recursion goes one level deeper with the current reaction added to the
                     // front of prevRxns; the inner proof's names carry the depth plus one so they
                     // do not clash with this level's names.
@@ -369,6 +369,25 @@ using static Helper;
 
 
 
+        public static string ivalsStrat(Component comp) {
+            return "auto";
+        }
+
+        /// <summary>
+        /// An empty sequence: the case's conditions make ns0 a sink, which notsink denies.
+        /// </summary>
+        public static string terminatesCaseEmpty<c, a, b>(Component comp, a reach, b init) {
+            return "from sub_hyp notsink show \"(∃ys ns. rxns_univ rxns ys ∧ reacts ys (Valid ns0) = Valid ns ∧ sink rxns (Valid ns))\"\r\n            by auto";
+        }
+
+        /// <summary>
+        /// A non-empty sequence: the recursion ends with exy0 about ns0, from which the goal follows.
+        /// </summary>
+        public static string terminatesCaseNonempty<a, b>(Component comp, a reach, b init, string caseName, Tuple<FSharpSet<Cond>, FSharpList<Reaction>> terminalCase) {
+            string steps = terminatesCaseRec(terminalCase.Item1, comp, 0, terminalCase.Item2, FSharpList<Reaction>.Empty);
+            return $"{steps}\r\n        from exy0 show \"(∃ys ns. rxns_univ rxns ys ∧ reacts ys (Valid ns0) = Valid ns ∧ sink rxns (Valid ns))\"\r\n            by auto";
+        }
+
         public static string terminatesCase<a>(
             Component comp, 
             a reach, 
@@ -409,7 +428,7 @@ using static Helper;
             // case.
             return ListModule.Map(FuncConvert.FromFunc((int i) => {
                 return $"c{i}";
-                }), SeqModule.ToList(SeqModule.Init(SetModule.Count(comp.terminal), FuncConvert.FromFunc((int x) => x))));
+                }), SeqModule.ToList(SeqModule.Initialize(SetModule.Count(comp.terminal), FuncConvert.FromFunc((int x) => x))));
         }
 
         public static string terminalCaseNames(Component comp) {

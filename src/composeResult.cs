@@ -1,6 +1,7 @@
 using System;
 using Microsoft.FSharp.Core;
 using Microsoft.FSharp.Collections;
+using stochLang;
 
 /// <summary>
 /// Builds fragments of proof text for a composed component: unaffected species, known starting

@@ -61,7 +61,7 @@ static class Intersect {
                                 comp0.reactions), " ", 
             FSharpFunc<Tuple<Reaction, Reaction>, string>.FromConverter 
                         (pair => { Reaction r = pair.Item1, r0 = pair.Item2;
-                                   return $"ne{r0.id}a{r.id}"; }));
+                                   return $"ne{r.id}a{r0.id}"; }));
         return $"from {str} have rxn{rxn.id}_notin: \"rxn{rxn.id}∉{comp0.name}.rxns\" using {recRxnsDef(comp0)} by force";
     }
 

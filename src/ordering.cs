@@ -21,6 +21,20 @@ static partial class Ordering {
         => i == 0 ? "zero_neq_numeral by metis" : "by fastforce"; 
 
     /// <summary>
+    /// Completes jd{i}: the rest of its statement and the proof step, which orderCompletion ends.
+    /// </summary>
+    public static string orderJustDep(int i, Components.Component comp0, Components.Component comp1)
+        => $"(depends i {comp1.name}.rxns ⟶ mono_incr {comp0.name}.rxns i)\"" +
+           $"\r\n             using {comp1.name}.dependencies {comp0.name}.monotonic {orderCompletion(comp0, comp1, i)}";
+
+    /// <summary>
+    /// Completes je{i} but for its method, which orderingCases adds.
+    /// </summary>
+    public static string orderJustEff(int i, Components.Component comp0, Components.Component comp1)
+        => $"(effects i {comp1.name}.rxns ⟶ ¬depends i {comp0.name}.rxns)\"" +
+           $"\r\n             using {comp1.name}.effected {comp0.name}.dependencies_contra";
+
+    /// <summary>
     /// For each species i, jd and je state the just-depends and just-effects facts, and c combines
     /// them. Later proof text depends on the c{i} labels, so they must match orderingCaseNames.
     /// </summary>

@@ -2,12 +2,13 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Runtime.CompilerServices;
-using Reactions;
+using static Reactions;
+using stochLang;
 using Microsoft.FSharp.Core;
 using Microsoft.FSharp.Collections;
 
 
-namespace Components{
+public static partial class Components{
     public static class Finite{
         public static string termsString<a>(a init, IEnumerable<SpeciesScale> terms) =>
             Helper.buildString<SpeciesScale>(terms, "+", 
@@ -95,6 +96,31 @@ namespace Components{
                     i => ($"{reach}!{i} ≤ {init.ToString()}::int")
                 );
 
+        /// <summary>
+        /// Proof of the monotonic lemma. Where no species increases, the premise cannot hold for
+        /// any i below the species count.
+        /// </summary>
+        public static string monoProof(Component comp)
+        {
+            int molNum = Start.mol_num(comp);
+            string mono = Direct.mono_rs_lte_ps(comp);
+            if (string.Equals(mono, ""))
+            {
+                return $"    using i_poss_{molNum} by auto";
+            }
+            return
+            $@"proof
+    assume hyp: ""{Direct.exclude_cond("∧", "≠", Direct.monoIncr, comp)} ∧ i < {molNum}""
+    have ""∀rs ps. (Rxn rs ps)∈rxns ⟶ {Start.rp_options(comp)}""
+        using rxns_def by auto
+    hence ""∀rs ps. (Rxn rs ps)∈rxns ⟶ {Start.rpval_options(comp)}""
+        by (simp add: {Start.reaction_defs(comp)})
+    hence ""∀rs ps. (Rxn rs ps)∈rxns ⟶ {mono}""
+        by auto
+    thus ""mono_incr rxns i"" using hyp mono_incr_def
+        by fastforce
+qed";
+        }
 
     }
 

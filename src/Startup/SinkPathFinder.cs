@@ -7,9 +7,9 @@ using System.Runtime.CompilerServices;
 using System.Runtime.InteropServices;
 using Microsoft.FSharp.Collections;
 using System.Diagnostics;
-using Reactions;
+using static Reactions;
 using Microsoft.FSharp.Core;
-using Components;
+using static Components;
 
 [CompilationMapping(SourceConstructFlags.Module)]
 public static partial class SinkPathFinder
@@ -366,6 +366,11 @@ public static partial class SinkPathFinder
         internal CannotFire(FSharpList<Count> state) {
             this.state = state;
         }
+
+        public override bool Invoke(Reaction rxn)
+        {
+            return !canFire(this.state, rxn);
+        }
     }
 
     [CompilationArgumentCounts(new int[] { 1, 1 })]
@@ -373,7 +378,8 @@ public static partial class SinkPathFinder
     {
         // Pairs each reactant amount with the count at the same position, so the reactant list and
         // the state must line up species by species; List.exists2 throws if their lengths differ.
-        return ListModule.Exists2<long, Count>(ReactantShortage.Instance, rxn.reactants, state);
+        // The reaction can fire when no reactant is short.
+        return !ListModule.Exists2<long, Count>(ReactantShortage.Instance, rxn.reactants, state);
     }
 
     [CompilationArgumentCounts(new int[] { 1, 1 })]

@@ -12,12 +12,12 @@ namespace stochLang
         {
             // Requires every reaction to produce at least one more of species i than it consumes;
             // an empty reaction set makes this true for every index.
-            return comp.reactions.All((Reactions.Reaction r) => r.rs[i] + 1 <= r.ps[i]);
+            return comp.reactions.All((Reactions.Reaction r) => r.reactants[i] + 1 <= r.products[i]);
         }
 
         /// <summary>
-        /// Joins an "rs!i()≤ps!i()" clause with "∧" for every strictly increasing species, e.g.
-        /// indices 0 and 2 give "rs!0()≤ps!0()∧rs!2()≤ps!2()". Returns "" when none qualify.
+        /// Joins an "rs!i≤ps!i" clause with "∧" for every strictly increasing species, e.g.
+        /// indices 0 and 2 give "rs!0≤ps!0∧rs!2≤ps!2". Returns "" when none qualify.
         /// </summary>
         public static string mono_rs_lte_ps(Components.Component comp)
         {
@@ -38,9 +38,9 @@ namespace stochLang
                 FSharpList<int> xs = l.Tail;
                 if (xs.IsEmpty)
                 {
-                    return $"rs!{x}()≤ps!{x}()";
+                    return $"rs!{x}≤ps!{x}";
                 }
-                return $"rs!{x}()≤ps!{x}()∧{buildString(xs)}";
+                return $"rs!{x}≤ps!{x}∧{buildString(xs)}";
             }
 
             return buildString(pres);
@@ -51,14 +51,14 @@ namespace stochLang
             // True when some reaction consumes species i and at least one reaction ends with less
             // of i than it started with; if no reaction ever lowers i, its consumption does not
             // count.
-            return comp.reactions.Any((Reactions.Reaction r) => r.rs[i] > 0 && !comp.reactions.All((Reactions.Reaction p) => p.ps[i] >= p.rs[i]));
+            return comp.reactions.Any((Reactions.Reaction r) => r.reactants[i] > 0 && !comp.reactions.All((Reactions.Reaction p) => p.products[i] >= p.reactants[i]));
         }
 
         public static bool effects(Components.Component comp, int i)
         {
             // Like depends, but any net change in i counts, not only consumption; species that no
             // reaction ever lowers are still left out.
-            return comp.reactions.Any((Reactions.Reaction r) => r.ps[i] - r.rs[i] != 0 && !comp.reactions.All((Reactions.Reaction p) => p.ps[i] >= p.rs[i]));
+            return comp.reactions.Any((Reactions.Reaction r) => r.products[i] - r.reactants[i] != 0 && !comp.reactions.All((Reactions.Reaction p) => p.products[i] >= p.reactants[i]));
         }
 
         internal static bool elem_exists<T>(T e, FSharpList<T> xs1)
@@ -115,6 +115,8 @@ namespace stochLang
             }
         }
 
+        public static string exclude_cond<T>(string delimiter, T symbol, Func<Components.Component, int, bool> cond, Components.Component comp) => exclude_cond(delimiter, symbol, FuncConvert.FromFunc(cond), comp);
+
         /// <summary>
         /// Lists the indices that pass cond in ascending order and returns "" when none do, so each
         /// caller decides what an empty result means.
@@ -152,6 +154,8 @@ namespace stochLang
                     return buildString(opts);
             }
         }
+
+        public static string include_cond<T>(string delimiter, T symbol, Func<Components.Component, int, bool> cond, Components.Component comp) => include_cond(delimiter, symbol, FuncConvert.FromFunc(cond), comp);
 
         public static string mono_cond(Components.Component comp) => exclude_cond("∧", "≠", FuncConvert.FromFunc<Components.Component, int, bool>((c, i) => monoIncr(c, i)), comp);
 
