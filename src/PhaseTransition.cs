@@ -236,6 +236,10 @@ public static partial class PhaseTransition
         var top = BigInteger.Pow(2, n);
         var init = Components.StartEnd.Init;
         var reach = Components.StartEnd.Reach;
+        // Blue: no R at the end and at least one B.
+        var blue = setOf(
+            cond(Components.Comparator.Eq, term(1, r, reach, 0)),
+            cond(Components.Comparator.LTE, term(-1, b, reach, 0), term(1, -1, init, 0)));
 
         return new Components.Component(
             $"composition_{string.Concat(rangeList(0, n))}",
@@ -254,15 +258,11 @@ public static partial class PhaseTransition
                     setOf(
                         cond(Components.Comparator.LTE, term(1, z0, init, 0), term(1 - red, -1, init, 0)),
                         cond(Components.Comparator.LTE, term(-1, z0, init, 0), term(2, -1, init, 0))),
-                    setOf(
-                        cond(Components.Comparator.Eq, term(1, r, reach, 0)),
-                        cond(Components.Comparator.LTE, term(-1, b, reach, 0), term(1, -1, init, 0))),
+                    blue,
                     true),
                 new Goal(
                     setOf(cond(Components.Comparator.LTE, term(-1, z0, init, 0), term(top, -1, init, 0))),
-                    setOf(
-                        cond(Components.Comparator.Eq, term(1, r, reach, 0)),
-                        cond(Components.Comparator.LTE, term(-1, b, reach, 0), term(1, -1, init, 0))),
+                    blue,
                     false)),
             setOf<StartCase>(),
             FSharpList<FSharpSet<Components.SpeciesScale>>.Empty,
