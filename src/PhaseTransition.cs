@@ -281,12 +281,9 @@ public static partial class PhaseTransition
         var middleComp = phase(n, network, mol);
 
         var extraGoals = SetModule.Empty<Goal>();
-        // The reverse, tail, reverse pair drops the last entry of the left-hand fold before the
-        // right-hand rungs are folded onto it, so that entry never reaches the final component
-        // list.
-        var lhsLadder = ListModule.Reverse(ListModule.Tail(ListModule.Reverse(
+        var lhsLadder =
             rangeList(0, m - 1).Zip(lhsComps).Aggregate(FSharpList<Components.Component>.Empty, (compositions, x) =>
-                ladderCompose<Reactions.Network>(network, mol, extraGoals, compositions, x.First, x.Second)))));
+                ladderCompose<Reactions.Network>(network, mol, extraGoals, compositions, x.First, x.Second));
 
         var goals = redGoals(m, mol);
         // Right-hand rungs use the red goals built for m, unlike the left-hand rungs, which get an
@@ -299,8 +296,9 @@ public static partial class PhaseTransition
         // ladder, so an empty ladder (m = 0 and n = 0) makes ListModule.Head throw.
         var phaseComp = phaseCompose<Reactions.Network>(m, n, network, mol, ListModule.Head(ListModule.Reverse(ladder)), middleComp);
         // Order is left rungs, right rungs, the phase component, the composed ladder, then the
-        // phase composition, with one entry per species index in each rung filter.
-        var comps = ListModule.OfSeq(lhsComps.Concat(rhsComps).Append(middleComp).Concat(ladder).Append(phaseComp));
+        // phase composition, with one entry per species index in each rung filter. The ladder's
+        // first entry is rung 0 alone, already among the rungs, so its tail is taken.
+        var comps = ListModule.OfSeq(lhsComps.Concat(rhsComps).Append(middleComp).Concat(ListModule.Tail(ladder)).Append(phaseComp));
 
         // The prover runs only when the returned function is invoked, and the head path is passed
         // through to it.

@@ -666,7 +666,7 @@ public static partial class PhaseTransitionSmall {
 					FSharpList<SpeciesScale>.Cons(new SpeciesScale(2, 0),
 						FSharpList<SpeciesScale>.Cons(new SpeciesScale(3, i),
 							FSharpList<SpeciesScale>.Cons(new SpeciesScale(2, 1),
-								FSharpList<SpeciesScale>.Cons(new SpeciesScale(3, 10),
+								FSharpList<SpeciesScale>.Cons(new SpeciesScale(3, 1),
 									FSharpList<SpeciesScale>.Cons(new SpeciesScale(4, i),
 										FSharpList<SpeciesScale>.Cons(new SpeciesScale(4, 1),
 											FSharpList<SpeciesScale>.Empty)))))))), SeqModule.ToList<int>(

@@ -45,13 +45,13 @@ static class ComposeResult {
     /// </summary>
     public static string compUnaffectedAndKnown<a>(FSharpList<int> initialCounts, Components.Component comp, a reach) {
         var str = Helper.buildString<Tuple<int, int>>(
-          ListModule.Filter<Tuple<int, int>>((FSharpFunc<Tuple<int, int>, bool>.FromConverter(_arg1 => 
+          SeqModule.Filter<Tuple<int, int>>((FSharpFunc<Tuple<int, int>, bool>.FromConverter(_arg1 => 
           {
 
             int i = _arg1.Item1, v0 = _arg1.Item2;
 
             return  !Direct.effects(comp, i) && v0 != -1;
-          })), ListModule.Zip<int, int>(SeqModule.ToList<int>(
+          })), SeqModule.Zip<int, int>(SeqModule.ToList<int>(
                                    Operators.CreateSequence<int>(Operators.OperatorIntrinsics.RangeInt32(0, 1, Start.mol_num(comp) - 1))), initialCounts)), "∧", FSharpFunc<Tuple<int, int>, string>.FromConverter(_arg2 => 
                                                                {
                                                                 int i = _arg2.Item1, v0 = _arg2.Item2;

@@ -67,6 +67,21 @@ public class JobTests
         Assert.Contains("⟶ (True ⟶ ms!0*1≤ns!4*8+1*7 ∧ ns!4*8≤ms!0*1)∧(ms!0*1≤1*7 ⟶ ns!5*1 = 0)∧(1*8≤ms!0*1 ⟶ 1*1≤ns!5*1)\"", text);
         // No species increases in the phase component, so its monotonic premise cannot hold.
         Assert.Contains("⟶ mono_incr rxns i\"\n    using i_poss_8 by auto", File.ReadAllText($"{dir}/component_5.thy"));
+        // finite_states bounds each species by a sum over the start state.
+        Assert.Contains("cs_init: \"cs = [ms!0*1, ms!0*1+ms!1*1, ms!0*1+ms!2*1, ms!3*1,", File.ReadAllText($"{dir}/component_0.thy"));
+    }
+
+    [Theory]
+    [InlineData(0)]
+    [InlineData(1)]
+    public void PhaseLadderStartsAtRungZeroWithFewBRungs(int m)
+    {
+        var dir = Fresh(Path.Combine(Path.GetTempPath(), $"proof_phase_test{m}"));
+        PhaseTransition.proveFull(dir, m, 3).Invoke("head.thy");
+
+        AssertFiles(dir, "component_0", "component_1", "component_2", "component_3",
+            "composition_01", "composition_012", "composition_0123");
+        Assert.Contains("imports composition_01 component_2 head", File.ReadAllText($"{dir}/composition_012.thy"));
     }
 
     [Fact]
@@ -87,6 +102,7 @@ public class JobTests
 
         AssertFiles(dir, "component_0", "component_1", "component_2", "component_3",
             "composition_01", "composition_012", "composition_0123");
+        Assert.Contains("cs = [ms!0*2+ms!1*2+ms!0*3+ms!1*3+ms!0*4+ms!1*4, ms!0*2+ms!1*2+ms!1*3+ms!1*4,", File.ReadAllText($"{dir}/component_3.thy"));
     }
 
     [Fact]

@@ -17,7 +17,7 @@ public static partial class Components{
 
         public static string upperBoundState<a>(Component comp, a init) =>
             Helper.buildString(comp.bounds, ", ", 
-                bound => $"{init}!{bound.First().species} ≤ {termsString(init, bound)}"
+                bound => termsString(init, bound)
             );
 
         public static string upperBoundInvar<a, b>(Component comp, a reach, b init) =>
