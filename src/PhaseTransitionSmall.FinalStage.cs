@@ -100,18 +100,19 @@ public static partial class PhaseTransitionSmall
     }
 
     [Serializable]
-    internal sealed class ce : FSharpFunc<int, int>
+    internal sealed class StartCount : FSharpFunc<int, int>
     {
         public Reactions.Network network;
 
         [DebuggerNonUserCode]
-        internal ce(Reactions.Network network)
+        internal StartCount(Reactions.Network network)
         {
             this.network = network;
         }
 
         /// <summary>
-        /// Decreasing-bound marker: only Z0 gets -1, and every other index, known or not, gets 0.
+        /// Start count per species: Z0 gets -1, an unknown count, and every other index, known or
+        /// not, gets 0.
         /// </summary>
         public override int Invoke(int i)
         {
@@ -129,7 +130,7 @@ public static partial class PhaseTransitionSmall
     }
 
     [Serializable]
-    internal sealed class cf : FSharpFunc<string, Unit>
+    internal sealed class ProveSmallFromHead : FSharpFunc<string, Unit>
     {
         public FSharpList<int> initial;
 
@@ -137,7 +138,7 @@ public static partial class PhaseTransitionSmall
         public FSharpList<Component> comps;
 
         [DebuggerNonUserCode]
-        internal cf(FSharpList<int> initial, FSharpList<Component> comps)
+        internal ProveSmallFromHead(FSharpList<int> initial, FSharpList<Component> comps)
         {
             this.initial = initial;
             this.comps = comps;

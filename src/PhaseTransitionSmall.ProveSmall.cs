@@ -32,7 +32,7 @@ public static partial class PhaseTransitionSmall
     // 2·3 − 4 + 2·0 = 0. In the second set, the first tuple requires all start Z0 to be accounted
     // for: Z0 at 10 and Z1 going 0 to 5 gives −10 + 2·5 − 0 = 0. Each Cond and CondTerm collection
     // is an F# set, so array order does not matter and entries that compare equal are stored once.
-    // The last argument maps each species index through LeakingWInteractions, giving one SpeciesScale set per
+    // The last argument maps each species index through Stage0Bounds, giving one SpeciesScale set per
     // species in index order. parts is null, which marks a base component.
     Component component0 = new Component("component_0", SetModule.Filter<Reaction>(new PhaseTransitionSmall.IsZ0PairReaction(network), network.reactions), SetModule.OfArray<Tuple<FSharpSet<Cond>, FSharpSet<Cond>, bool>>(new Tuple<FSharpSet<Cond>, FSharpSet<Cond>, bool>[4]
     {
@@ -123,7 +123,7 @@ public static partial class PhaseTransitionSmall
     }), SetModule.OfArray<Tuple<FSharpSet<Cond>, FSharpList<Reaction>>>(new Tuple<FSharpSet<Cond>, FSharpList<Reaction>>[1]
     {
       new Tuple<FSharpSet<Cond>, FSharpList<Reaction>>(SetModule.Empty<Cond>(), SetModule.ToList<Reaction>(SetModule.Filter<Reaction>(new PhaseTransitionSmall.IsZ0PairReactionAlt(network), network.reactions)))
-    }), ListModule.Map<int, FSharpSet<SpeciesScale>>(new PhaseTransitionSmall.LeakingWInteractions(network), SeqModule.ToList<int>(Operators.CreateSequence<int>(Operators.OperatorIntrinsics.RangeInt32(0, 1, size - 1)))), null);
+    }), ListModule.Map<int, FSharpSet<SpeciesScale>>(new PhaseTransitionSmall.Stage0Bounds(network), SeqModule.ToList<int>(Operators.CreateSequence<int>(Operators.OperatorIntrinsics.RangeInt32(0, 1, size - 1)))), null);
     Component component1;
     // parts is still null when component1 is built, so component1 gets no sub-parts, like the
     // other stage components. Later the same variable carries each composition's pair.
@@ -131,7 +131,7 @@ public static partial class PhaseTransitionSmall
     // Stage 1, Z1 into Z2, still with B as the partner. The conditions are those of component0
     // with each name moved one Z along. Worked: Z1 goes 8 to 2 and Z2 goes 1 to 4, giving 8 − 2·4
     // − 2 + 2·1 = 0.
-    component1 = new Component("component_1", SetModule.Filter<Reaction>(new PhaseTransitionSmall.NReagentsWShell(network), network.reactions), SetModule.OfArray<Tuple<FSharpSet<Cond>, FSharpSet<Cond>, bool>>(new Tuple<FSharpSet<Cond>, FSharpSet<Cond>, bool>[4]
+    component1 = new Component("component_1", SetModule.Filter<Reaction>(new PhaseTransitionSmall.Stage1Reactions(network), network.reactions), SetModule.OfArray<Tuple<FSharpSet<Cond>, FSharpSet<Cond>, bool>>(new Tuple<FSharpSet<Cond>, FSharpSet<Cond>, bool>[4]
     {
       new Tuple<FSharpSet<Cond>, FSharpSet<Cond>, bool>(SetModule.OfArray<Cond>(new Cond[0] { }), SetModule.OfArray<Cond>(new Cond[1]
         {
@@ -218,15 +218,15 @@ public static partial class PhaseTransitionSmall
         }), false)
     }), SetModule.OfArray<Tuple<FSharpSet<Cond>, FSharpList<Reaction>>>(new Tuple<FSharpSet<Cond>, FSharpList<Reaction>>[1]
     {
-      new Tuple<FSharpSet<Cond>, FSharpList<Reaction>>(SetModule.Empty<Cond>(), SetModule.ToList<Reaction>(SetModule.Filter<Reaction>(new PhaseTransitionSmall.NReagentsWVol(network), network.reactions)))
-    }), ListModule.Map<int, FSharpSet<SpeciesScale>>(new PhaseTransitionSmall.LeakingXInteractions(network), SeqModule.ToList<int>(Operators.CreateSequence<int>(Operators.OperatorIntrinsics.RangeInt32(0, 1, size - 1)))), parts);
+      new Tuple<FSharpSet<Cond>, FSharpList<Reaction>>(SetModule.Empty<Cond>(), SetModule.ToList<Reaction>(SetModule.Filter<Reaction>(new PhaseTransitionSmall.Stage1Terminal(network), network.reactions)))
+    }), ListModule.Map<int, FSharpSet<SpeciesScale>>(new PhaseTransitionSmall.Stage1Bounds(network), SeqModule.ToList<int>(Operators.CreateSequence<int>(Operators.OperatorIntrinsics.RangeInt32(0, 1, size - 1)))), parts);
     // parts is null for component2 as well, keeping it a base component like components 3 to 5,
     // which pass null directly.
     parts = null;
     // Stage 2, Z2 into Z3. From this stage on, R takes the place of B in the partner conditions.
     // That is why the second and third tuples of the compositions, which first appear in
     // composition_012, put conditions on R.
-    Component component2 = new Component("component_2", SetModule.Filter<Reaction>(new PhaseTransitionSmall.NReagentsXShell(network), network.reactions), SetModule.OfArray<Tuple<FSharpSet<Cond>, FSharpSet<Cond>, bool>>(new Tuple<FSharpSet<Cond>, FSharpSet<Cond>, bool>[4]
+    Component component2 = new Component("component_2", SetModule.Filter<Reaction>(new PhaseTransitionSmall.Stage2Reactions(network), network.reactions), SetModule.OfArray<Tuple<FSharpSet<Cond>, FSharpSet<Cond>, bool>>(new Tuple<FSharpSet<Cond>, FSharpSet<Cond>, bool>[4]
     {
       new Tuple<FSharpSet<Cond>, FSharpSet<Cond>, bool>(SetModule.OfArray<Cond>(new Cond[0] { }), SetModule.OfArray<Cond>(new Cond[1]
         {
@@ -313,10 +313,10 @@ public static partial class PhaseTransitionSmall
         }), false)
     }), SetModule.OfArray<Tuple<FSharpSet<Cond>, FSharpList<Reaction>>>(new Tuple<FSharpSet<Cond>, FSharpList<Reaction>>[1]
     {
-      new Tuple<FSharpSet<Cond>, FSharpList<Reaction>>(SetModule.Empty<Cond>(), SetModule.ToList<Reaction>(SetModule.Filter<Reaction>(new PhaseTransitionSmall.NReagentsXVol(network), network.reactions)))
-    }), ListModule.Map<int, FSharpSet<SpeciesScale>>(new PhaseTransitionSmall.LeakingYInteractions(network), SeqModule.ToList<int>(Operators.CreateSequence<int>(Operators.OperatorIntrinsics.RangeInt32(0, 1, size - 1)))), parts);
+      new Tuple<FSharpSet<Cond>, FSharpList<Reaction>>(SetModule.Empty<Cond>(), SetModule.ToList<Reaction>(SetModule.Filter<Reaction>(new PhaseTransitionSmall.Stage2Terminal(network), network.reactions)))
+    }), ListModule.Map<int, FSharpSet<SpeciesScale>>(new PhaseTransitionSmall.Stage2Bounds(network), SeqModule.ToList<int>(Operators.CreateSequence<int>(Operators.OperatorIntrinsics.RangeInt32(0, 1, size - 1)))), parts);
     // Stage 3, Z3 into Z4 with R, following the component2 template with names moved one Z along.
-    Component component3 = new Component("component_3", SetModule.Filter<Reaction>(new PhaseTransitionSmall.NReagentsYShell(network), network.reactions), SetModule.OfArray<Tuple<FSharpSet<Cond>, FSharpSet<Cond>, bool>>(new Tuple<FSharpSet<Cond>, FSharpSet<Cond>, bool>[4]
+    Component component3 = new Component("component_3", SetModule.Filter<Reaction>(new PhaseTransitionSmall.Stage3Reactions(network), network.reactions), SetModule.OfArray<Tuple<FSharpSet<Cond>, FSharpSet<Cond>, bool>>(new Tuple<FSharpSet<Cond>, FSharpSet<Cond>, bool>[4]
     {
       new Tuple<FSharpSet<Cond>, FSharpSet<Cond>, bool>(SetModule.OfArray<Cond>(new Cond[0] { }), SetModule.OfArray<Cond>(new Cond[1]
         {
@@ -403,11 +403,11 @@ public static partial class PhaseTransitionSmall
         }), false)
     }), SetModule.OfArray<Tuple<FSharpSet<Cond>, FSharpList<Reaction>>>(new Tuple<FSharpSet<Cond>, FSharpList<Reaction>>[1]
     {
-      new Tuple<FSharpSet<Cond>, FSharpList<Reaction>>(SetModule.Empty<Cond>(), SetModule.ToList<Reaction>(SetModule.Filter<Reaction>(new PhaseTransitionSmall.NReagentsYVol(network), network.reactions)))
-    }), ListModule.Map<int, FSharpSet<SpeciesScale>>(new PhaseTransitionSmall.LeakingZInteractions(network), SeqModule.ToList<int>(Operators.CreateSequence<int>(Operators.OperatorIntrinsics.RangeInt32(0, 1, size - 1)))), null);
+      new Tuple<FSharpSet<Cond>, FSharpList<Reaction>>(SetModule.Empty<Cond>(), SetModule.ToList<Reaction>(SetModule.Filter<Reaction>(new PhaseTransitionSmall.Stage3Terminal(network), network.reactions)))
+    }), ListModule.Map<int, FSharpSet<SpeciesScale>>(new PhaseTransitionSmall.Stage3Bounds(network), SeqModule.ToList<int>(Operators.CreateSequence<int>(Operators.OperatorIntrinsics.RangeInt32(0, 1, size - 1)))), null);
     // Stage 4, Z4 into Z5 with R. Its output Z5 is the species that component5's conditions range
     // over.
-    Component component4 = new Component("component_4", SetModule.Filter<Reaction>(new PhaseTransitionSmall.NReagentsZShell(network), network.reactions), SetModule.OfArray<Tuple<FSharpSet<Cond>, FSharpSet<Cond>, bool>>(new Tuple<FSharpSet<Cond>, FSharpSet<Cond>, bool>[4]
+    Component component4 = new Component("component_4", SetModule.Filter<Reaction>(new PhaseTransitionSmall.Stage4Reactions(network), network.reactions), SetModule.OfArray<Tuple<FSharpSet<Cond>, FSharpSet<Cond>, bool>>(new Tuple<FSharpSet<Cond>, FSharpSet<Cond>, bool>[4]
     {
       new Tuple<FSharpSet<Cond>, FSharpSet<Cond>, bool>(SetModule.OfArray<Cond>(new Cond[0] { }), SetModule.OfArray<Cond>(new Cond[1]
         {
@@ -494,8 +494,8 @@ public static partial class PhaseTransitionSmall
         }), false)
     }), SetModule.OfArray<Tuple<FSharpSet<Cond>, FSharpList<Reaction>>>(new Tuple<FSharpSet<Cond>, FSharpList<Reaction>>[1]
     {
-      new Tuple<FSharpSet<Cond>, FSharpList<Reaction>>(SetModule.Empty<Cond>(), SetModule.ToList<Reaction>(SetModule.Filter<Reaction>(new PhaseTransitionSmall.NReagentsZVol(network), network.reactions)))
-    }), ListModule.Map<int, FSharpSet<SpeciesScale>>(new PhaseTransitionSmall.LeakingRInteractions(network), SeqModule.ToList<int>(Operators.CreateSequence<int>(Operators.OperatorIntrinsics.RangeInt32(0, 1, size - 1)))), null);
+      new Tuple<FSharpSet<Cond>, FSharpList<Reaction>>(SetModule.Empty<Cond>(), SetModule.ToList<Reaction>(SetModule.Filter<Reaction>(new PhaseTransitionSmall.Stage4Terminal(network), network.reactions)))
+    }), ListModule.Map<int, FSharpSet<SpeciesScale>>(new PhaseTransitionSmall.Stage4Bounds(network), SeqModule.ToList<int>(Operators.CreateSequence<int>(Operators.OperatorIntrinsics.RangeInt32(0, 1, size - 1)))), null);
     // Last stage, with a shape unlike the five Z stages. Its first tuple set holds five checks.
     // The first compares Z5 with the index -1 term, once on start counts and once on reach counts.
     // The second has R plus B never growing. The third has R never growing when the Z5 start
@@ -503,7 +503,7 @@ public static partial class PhaseTransitionSmall
     // and reach, e.g. R 3, B 2, Z5 5 gives 10 and must still give 10. The second set holds three
     // tuples that differ in which species must reach zero: the first ends with B at zero, the
     // other two with R.
-    Component component5 = new Component("component_5", SetModule.Filter<Reaction>(new PhaseTransitionSmall.NReagentsRedVol(network), network.reactions), SetModule.OfArray<Tuple<FSharpSet<Cond>, FSharpSet<Cond>, bool>>(new Tuple<FSharpSet<Cond>, FSharpSet<Cond>, bool>[5]
+    Component component5 = new Component("component_5", SetModule.Filter<Reaction>(new PhaseTransitionSmall.Stage5Reactions(network), network.reactions), SetModule.OfArray<Tuple<FSharpSet<Cond>, FSharpSet<Cond>, bool>>(new Tuple<FSharpSet<Cond>, FSharpSet<Cond>, bool>[5]
     {
       new Tuple<FSharpSet<Cond>, FSharpSet<Cond>, bool>(SetModule.OfArray<Cond>(new Cond[1]
         {
@@ -647,11 +647,11 @@ public static partial class PhaseTransitionSmall
         }), false)
     }), SetModule.OfArray<Tuple<FSharpSet<Cond>, FSharpList<Reaction>>>(new Tuple<FSharpSet<Cond>, FSharpList<Reaction>>[1]
     {
-      new Tuple<FSharpSet<Cond>, FSharpList<Reaction>>(SetModule.Empty<Cond>(), Operators.op_Append<Reaction>(SetModule.ToList<Reaction>(SetModule.Filter<Reaction>(new PhaseTransitionSmall.NReagentsRedShell(network), network.reactions)), Operators.op_Append<Reaction>(SetModule.ToList<Reaction>(SetModule.Filter<Reaction>(new PhaseTransitionSmall.NBs(network), network.reactions)), SetModule.ToList<Reaction>(SetModule.Filter<Reaction>(new PhaseTransitionSmall.NZ5(network), network.reactions)))))
+      new Tuple<FSharpSet<Cond>, FSharpList<Reaction>>(SetModule.Empty<Cond>(), Operators.op_Append<Reaction>(SetModule.ToList<Reaction>(SetModule.Filter<Reaction>(new PhaseTransitionSmall.ConsumesTwoZ5(network), network.reactions)), Operators.op_Append<Reaction>(SetModule.ToList<Reaction>(SetModule.Filter<Reaction>(new PhaseTransitionSmall.NBs(network), network.reactions)), SetModule.ToList<Reaction>(SetModule.Filter<Reaction>(new PhaseTransitionSmall.NZ5(network), network.reactions)))))
     }), ListModule.Map<int, FSharpSet<SpeciesScale>>(new PhaseTransitionSmall.FinalComponents(network), SeqModule.ToList<int>(Operators.CreateSequence<int>(Operators.OperatorIntrinsics.RangeInt32(0, 1, size - 1)))), null);
-    // One int per species, produced by ce for each index 0..size − 1 in index order. The list has
+    // One int per species, produced by StartCount for each index 0..size − 1 in index order. The list has
     // size entries, or none when the network has no species.
-    FSharpList<int> ru = ListModule.Map<int, int>(new PhaseTransitionSmall.ce(network), SeqModule.ToList<int>(Operators.CreateSequence<int>(Operators.OperatorIntrinsics.RangeInt32(0, 1, size - 1))));
+    FSharpList<int> initialCounts = ListModule.Map<int, int>(new PhaseTransitionSmall.StartCount(network), SeqModule.ToList<int>(Operators.CreateSequence<int>(Operators.OperatorIntrinsics.RangeInt32(0, 1, size - 1))));
     Component composition01;
     // Each composition records the pair it was built from, previous result first, new stage
     // second. The final result is therefore the left-leaning chain ((((0,1),2),3),4),5.
@@ -910,7 +910,7 @@ public static partial class PhaseTransitionSmall
     }), SetModule.Empty<Tuple<FSharpSet<Cond>, FSharpList<Reaction>>>(), FSharpList<FSharpSet<SpeciesScale>>.Empty, parts);
     Component composition012345;
     // The last step pairs the five-stage chain with component5. That stage's reaction list, built
-    // from the three appended filters NReagentsRedShell, NBs and NZ5, is not carried into this composition; only
+    // from the three appended filters ConsumesTwoZ5, NBs and NZ5, is not carried into this composition; only
     // its reaction set is.
     Tuple<Component, Component> tuple4 = new Tuple<Component, Component>(composition01234, component5);
     parts = FSharpOption<Tuple<Component, Component>>.Some(tuple4);
@@ -996,8 +996,8 @@ public static partial class PhaseTransitionSmall
     // Holds six base components and then five compositions, in build order, for eleven entries.
     // Every composition comes after both parts it was built from, and composition_012345 is last.
     FSharpList<Component> components = FSharpList<Component>.Cons(component0, FSharpList<Component>.Cons(component1, FSharpList<Component>.Cons(component2, FSharpList<Component>.Cons(component3, FSharpList<Component>.Cons(component4, FSharpList<Component>.Cons(component5, FSharpList<Component>.Cons(composition01, FSharpList<Component>.Cons(composition012, FSharpList<Component>.Cons(composition0123, FSharpList<Component>.Cons(composition01234, FSharpList<Component>.Cons(composition012345, FSharpList<Component>.Empty)))))))))));
-    // The list and ru are the only inputs to the returned object. No component is built after this
+    // The list and initialCounts are the only inputs to the returned object. No component is built after this
     // point, and none is rebuilt when the returned function is called.
-    return new PhaseTransitionSmall.cf(ru, components);
+    return new PhaseTransitionSmall.ProveSmallFromHead(initialCounts, components);
   }
 }

@@ -4,9 +4,9 @@ using Microsoft.FSharp.Collections;
 using Microsoft.FSharp.Core;
 
 public static partial class PhaseTransitionSmall {
-  internal sealed partial class LeakingWInteractions : FSharpFunc<int, FSharpSet<Components.SpeciesScale>> {
+  internal sealed partial class Stage0Bounds : FSharpFunc<int, FSharpSet<Components.SpeciesScale>> {
     /// <summary>
-    /// Maps a species index to the set of species it interacts with while W leaks; every case is B,
+    /// Maps a species index to its upper bound in stage 0, as a set of species; every case is B,
     /// Z0 to Z5 or R, with scale 1 each. Any other index, including an unknown or out-of-range one,
     /// yields an empty set rather than failing.
     /// </summary>
@@ -22,8 +22,8 @@ public static partial class PhaseTransitionSmall {
         );
       }
       else {
-        // Z0 and the species tested after it map only to themselves, so with W leaking only B and
-        // Z1 gain an extra partner.
+        // Z0 and the species tested after it map only to themselves, so in stage 0 only B and Z1
+        // gain an extra partner.
         if (i == Reactions.idxByName(network, "Z0")) {
           return new FSharpSet<Components.SpeciesScale>(FSharpList<Components.SpeciesScale>.Cons(new Components.SpeciesScale(1, Reactions.idxByName(network, "Z0")), FSharpList<Components.SpeciesScale>.Empty));
         }
@@ -71,15 +71,15 @@ public static partial class PhaseTransitionSmall {
   }
 
   /// <summary>
-  /// Reaction test for the W shell: true exactly when the reaction's reactant count at index Z1 is
+  /// Reaction test for stage 1's reactions: true exactly when the reaction's reactant count at index Z1 is
   /// 2, so a reaction consuming one Z1, or three, does not match.
   /// </summary>
   [Serializable]
-  internal sealed class NReagentsWShell : FSharpFunc<Reactions.Reaction, bool> {
+  internal sealed class Stage1Reactions : FSharpFunc<Reactions.Reaction, bool> {
     public Reactions.Network network;
 
     [DebuggerNonUserCode]
-    internal NReagentsWShell(Reactions.Network network) {
+    internal Stage1Reactions(Reactions.Network network) {
       this.network = network;
     }
 
@@ -92,14 +92,14 @@ public static partial class PhaseTransitionSmall {
   }
 
   /// <summary>
-  /// Same test as the W shell: two Z1 reactants. The shell and volume variants agree for W.
+  /// Stage 1's terminal reactions; the same test as its reactions, two Z1 reactants.
   /// </summary>
   [Serializable]
-  internal sealed class NReagentsWVol : FSharpFunc<Reactions.Reaction, bool> {
+  internal sealed class Stage1Terminal : FSharpFunc<Reactions.Reaction, bool> {
     public Reactions.Network network;
 
     [DebuggerNonUserCode]
-    internal NReagentsWVol(Reactions.Network network) {
+    internal Stage1Terminal(Reactions.Network network) {
       this.network = network;
     }
 
@@ -110,15 +110,15 @@ public static partial class PhaseTransitionSmall {
   }
 
   /// <summary>
-  /// Interaction sets while X leaks. B and Z2 each gain Z1 as a partner; every other named species
+  /// Bound sets of stage 1. B and Z2 each gain Z1 as a partner; every other named species
   /// maps only to itself, and an unnamed index maps to an empty set.
   /// </summary>
   [Serializable]
-  internal sealed class LeakingXInteractions : FSharpFunc<int, FSharpSet<Components.SpeciesScale>> {
+  internal sealed class Stage1Bounds : FSharpFunc<int, FSharpSet<Components.SpeciesScale>> {
     public Reactions.Network network;
 
     [DebuggerNonUserCode]
-    internal LeakingXInteractions(Reactions.Network network) {
+    internal Stage1Bounds(Reactions.Network network) {
       this.network = network;
     }
 
@@ -178,14 +178,14 @@ public static partial class PhaseTransitionSmall {
   }
 
   /// <summary>
-  /// X shell test: exactly two Z2 reactants.
+  /// Stage 2's reactions: exactly two Z2 reactants.
   /// </summary>
   [Serializable]
-  internal sealed class NReagentsXShell : FSharpFunc<Reactions.Reaction, bool> {
+  internal sealed class Stage2Reactions : FSharpFunc<Reactions.Reaction, bool> {
     public Reactions.Network network;
 
     [DebuggerNonUserCode]
-    internal NReagentsXShell(Reactions.Network network) {
+    internal Stage2Reactions(Reactions.Network network) {
       this.network = network;
     }
 
@@ -197,14 +197,14 @@ public static partial class PhaseTransitionSmall {
   }
 
   /// <summary>
-  /// X volume test; same condition as the X shell test, two Z2 reactants.
+  /// Stage 2's terminal reactions; the same test as its reactions, two Z2 reactants.
   /// </summary>
   [Serializable]
-  internal sealed class NReagentsXVol : FSharpFunc<Reactions.Reaction, bool> {
+  internal sealed class Stage2Terminal : FSharpFunc<Reactions.Reaction, bool> {
     public Reactions.Network network;
 
     [DebuggerNonUserCode]
-    internal NReagentsXVol(Reactions.Network network) {
+    internal Stage2Terminal(Reactions.Network network) {
       this.network = network;
     }
 
@@ -215,15 +215,15 @@ public static partial class PhaseTransitionSmall {
   }
 
   /// <summary>
-  /// Interaction sets while Y leaks. Here B maps only to itself, while Z3 and R each gain Z2 as a
+  /// Bound sets of stage 2. Here B maps only to itself, while Z3 and R each gain Z2 as a
   /// partner.
   /// </summary>
   [Serializable]
-  internal sealed class LeakingYInteractions : FSharpFunc<int, FSharpSet<Components.SpeciesScale>> {
+  internal sealed class Stage2Bounds : FSharpFunc<int, FSharpSet<Components.SpeciesScale>> {
     public Reactions.Network network;
 
     [DebuggerNonUserCode]
-    internal LeakingYInteractions(Reactions.Network network) {
+    internal Stage2Bounds(Reactions.Network network) {
       this.network = network;
     }
 
@@ -281,14 +281,14 @@ public static partial class PhaseTransitionSmall {
   }
 
   /// <summary>
-  /// Y shell test: exactly two Z3 reactants.
+  /// Stage 3's reactions: exactly two Z3 reactants.
   /// </summary>
   [Serializable]
-  internal sealed class NReagentsYShell : FSharpFunc<Reactions.Reaction, bool> {
+  internal sealed class Stage3Reactions : FSharpFunc<Reactions.Reaction, bool> {
     public Reactions.Network network;
 
     [DebuggerNonUserCode]
-    internal NReagentsYShell(Reactions.Network network) {
+    internal Stage3Reactions(Reactions.Network network) {
       this.network = network;
     }
 
@@ -299,14 +299,14 @@ public static partial class PhaseTransitionSmall {
   }
 
   /// <summary>
-  /// Y volume test; same condition as the Y shell test.
+  /// Stage 3's terminal reactions; the same test as its reactions.
   /// </summary>
   [Serializable]
-  internal sealed class NReagentsYVol : FSharpFunc<Reactions.Reaction, bool> {
+  internal sealed class Stage3Terminal : FSharpFunc<Reactions.Reaction, bool> {
     public Reactions.Network network;
 
     [DebuggerNonUserCode]
-    internal NReagentsYVol(Reactions.Network network) {
+    internal Stage3Terminal(Reactions.Network network) {
       this.network = network;
     }
 
@@ -317,15 +317,15 @@ public static partial class PhaseTransitionSmall {
   }
 
   /// <summary>
-  /// Interaction sets while Z leaks. R and Z4 each gain Z3 as a partner. R is tested second here,
+  /// Bound sets of stage 3. R and Z4 each gain Z3 as a partner. R is tested second here,
   /// not last, and this ordering matters only if indices collide.
   /// </summary>
   [Serializable]
-  internal sealed class LeakingZInteractions : FSharpFunc<int, FSharpSet<Components.SpeciesScale>> {
+  internal sealed class Stage3Bounds : FSharpFunc<int, FSharpSet<Components.SpeciesScale>> {
     public Reactions.Network network;
 
     [DebuggerNonUserCode]
-    internal LeakingZInteractions(Reactions.Network network) {
+    internal Stage3Bounds(Reactions.Network network) {
       this.network = network;
     }
 
@@ -370,7 +370,7 @@ public static partial class PhaseTransitionSmall {
                       return new FSharpSet<Components.SpeciesScale>(FSharpList<Components.SpeciesScale>.Cons(new Components.SpeciesScale(1, Reactions.idxByName(network, "Z5")), FSharpList<Components.SpeciesScale>.Empty));
                     }
                     else {
-                      // An unnamed index maps to an empty set, as in the other interaction maps.
+                      // An unnamed index maps to an empty set, as in the other bound maps.
                       return new FSharpSet<Components.SpeciesScale>(FSharpList<Components.SpeciesScale>.Empty);
                     }
                   }
@@ -384,14 +384,14 @@ public static partial class PhaseTransitionSmall {
   }
 
   /// <summary>
-  /// Z shell test: exactly two Z4 reactants.
+  /// Stage 4's reactions: exactly two Z4 reactants.
   /// </summary>
   [Serializable]
-  internal sealed class NReagentsZShell : FSharpFunc<Reactions.Reaction, bool> {
+  internal sealed class Stage4Reactions : FSharpFunc<Reactions.Reaction, bool> {
     public Reactions.Network network;
 
     [DebuggerNonUserCode]
-    internal NReagentsZShell(Reactions.Network network) {
+    internal Stage4Reactions(Reactions.Network network) {
       this.network = network;
     }
 
@@ -402,14 +402,14 @@ public static partial class PhaseTransitionSmall {
   }
 
   /// <summary>
-  /// Z volume test; same condition as the Z shell test.
+  /// Stage 4's terminal reactions; the same test as its reactions.
   /// </summary>
   [Serializable]
-  internal sealed class NReagentsZVol : FSharpFunc<Reactions.Reaction, bool> {
+  internal sealed class Stage4Terminal : FSharpFunc<Reactions.Reaction, bool> {
     public Reactions.Network network;
 
     [DebuggerNonUserCode]
-    internal NReagentsZVol(Reactions.Network network) {
+    internal Stage4Terminal(Reactions.Network network) {
       this.network = network;
     }
 
@@ -420,15 +420,15 @@ public static partial class PhaseTransitionSmall {
   }
 
   /// <summary>
-  /// Interaction sets while R leaks. Z5 and R each gain Z4 as a partner; B and Z0 to Z4 map only to
+  /// Bound sets of stage 4. Z5 and R each gain Z4 as a partner; B and Z0 to Z4 map only to
   /// themselves.
   /// </summary>
   [Serializable]
-  internal sealed class LeakingRInteractions : FSharpFunc<int, FSharpSet<Components.SpeciesScale>> {
+  internal sealed class Stage4Bounds : FSharpFunc<int, FSharpSet<Components.SpeciesScale>> {
     public Reactions.Network network;
 
     [DebuggerNonUserCode]
-    internal LeakingRInteractions(Reactions.Network network) {
+    internal Stage4Bounds(Reactions.Network network) {
       this.network = network;
     }
 
@@ -486,15 +486,15 @@ public static partial class PhaseTransitionSmall {
   }
 
   /// <summary>
-  /// Red volume test: matches a reaction consuming exactly one R, or else exactly two Z5. Unlike
-  /// the shell variant, a single-R reaction matches even without Z5.
+  /// Stage 5's reactions: a reaction consuming exactly one R, or else exactly two Z5. Unlike
+  /// ConsumesTwoZ5, a single-R reaction matches even without Z5.
   /// </summary>
   [Serializable]
-  internal sealed class NReagentsRedVol : FSharpFunc<Reactions.Reaction, bool> {
+  internal sealed class Stage5Reactions : FSharpFunc<Reactions.Reaction, bool> {
     public Reactions.Network network;
 
     [DebuggerNonUserCode]
-    internal NReagentsRedVol(Reactions.Network network) {
+    internal Stage5Reactions(Reactions.Network network) {
       this.network = network;
     }
 
@@ -511,14 +511,14 @@ public static partial class PhaseTransitionSmall {
   }
 
   /// <summary>
-  /// Red shell test: matches only on exactly two Z5 reactants and ignores R.
+  /// Matches only on exactly two Z5 reactants and ignores R.
   /// </summary>
   [Serializable]
-  internal sealed class NReagentsRedShell : FSharpFunc<Reactions.Reaction, bool> {
+  internal sealed class ConsumesTwoZ5 : FSharpFunc<Reactions.Reaction, bool> {
     public Reactions.Network network;
 
     [DebuggerNonUserCode]
-    internal NReagentsRedShell(Reactions.Network network) {
+    internal ConsumesTwoZ5(Reactions.Network network) {
       this.network = network;
     }
 
@@ -547,8 +547,8 @@ public static partial class PhaseTransitionSmall {
   }
 
   /// <summary>
-  /// Matches reactions consuming exactly one Z5, which is disjoint from the two-Z5 condition in the
-  /// Red tests.
+  /// Matches reactions consuming exactly one Z5, which is disjoint from the two-Z5 condition of
+  /// Stage5Reactions and ConsumesTwoZ5.
   /// </summary>
   [Serializable]
   internal sealed class NZ5 : FSharpFunc<Reactions.Reaction, bool> {
@@ -566,14 +566,14 @@ public static partial class PhaseTransitionSmall {
   }
 
   [Serializable]
-  internal sealed partial class LeakingWInteractions : FSharpFunc<int, FSharpSet<Components.SpeciesScale>> {
+  internal sealed partial class Stage0Bounds : FSharpFunc<int, FSharpSet<Components.SpeciesScale>> {
     /// <summary>
     /// The network whose species names are resolved to indices; it is set once by the constructor.
     /// </summary>
     public Reactions.Network network;
 
     [DebuggerNonUserCode]
-    internal LeakingWInteractions(Reactions.Network network) {
+    internal Stage0Bounds(Reactions.Network network) {
       this.network = network;
     }
   }
