@@ -12,23 +12,23 @@ public static partial class Result
     /// Renders the modulus suffix of a term; a modulo of 0 means the term is not taken modulo
     /// anything, so no suffix is emitted.
     /// </summary>
-    internal static string ll(CondTerm term)
+    internal static string modSuffix(CondTerm term)
     {
-        int num = term.modulo;
-        switch (num)
+        int modulo = term.modulo;
+        switch (modulo)
         {
             case 0:
                 return "";
             default:
-                return $" mod {num}";
+                return $" mod {modulo}";
         }
     }
 
     /// <summary>
-    /// Picks the list a term reads its count from: tag 0 reads from reach, any other tag from init.
+    /// Picks the list a term reads its count from: Reach reads from reach, Init from init.
     /// A negative species index marks a constant term and renders as "1".
     /// </summary>
-    internal static string lm<a>(a reach, a init, CondTerm term)
+    internal static string termValue<a>(a reach, a init, CondTerm term)
     {
         int species = term.scale.species;
         if (species < 0)
@@ -38,16 +38,16 @@ public static partial class Result
         else
         {
 
-            a item;
-            if (term.startEnd.Tag == 0)
+            a state;
+            if (term.startEnd == StartEnd.Reach)
             {
-                item = reach;
+                state = reach;
             }
             else
             {
-                item = init;
+                state = init;
             }
-            return $"{item}!{species}";
+            return $"{state}!{species}";
         }
 
     }
@@ -58,29 +58,29 @@ public static partial class Result
     /// </summary>
     public static string condString<a>(a reach, a init, Cond cond)
     {
-        FSharpSet<CondTerm> source = SetModule.Filter<CondTerm>(FuncConvert.FromFunc<CondTerm, bool>((term) => (term.scale.mul > 0)), cond.terms);
-        FSharpSet<CondTerm> source2 = SetModule.Filter<CondTerm>(FuncConvert.FromFunc<CondTerm, bool>((term) => (term.scale.mul < 0)), cond.terms);
-        string text = buildString<CondTerm>(source, "+", FuncConvert.FromFunc<CondTerm, string>((term) => $"{lm(reach, init, term)}*{term.scale.mul}{ll(term)}"));
-        string text2 = buildString<CondTerm>(source2, "+", FuncConvert.FromFunc<CondTerm, string>((term) => $"{lm(reach, init, term)}*{term.scale.mul * -1}{ll(term)}"));
-        string arg = ((cond.comp.Tag == 1) ? "≤" : "=");
+        FSharpSet<CondTerm> positive = SetModule.Filter<CondTerm>(FuncConvert.FromFunc<CondTerm, bool>((term) => (term.scale.mul > 0)), cond.terms);
+        FSharpSet<CondTerm> negative = SetModule.Filter<CondTerm>(FuncConvert.FromFunc<CondTerm, bool>((term) => (term.scale.mul < 0)), cond.terms);
+        string lhs = buildString<CondTerm>(positive, "+", FuncConvert.FromFunc<CondTerm, string>((term) => $"{termValue(reach, init, term)}*{term.scale.mul}{modSuffix(term)}"));
+        string rhs = buildString<CondTerm>(negative, "+", FuncConvert.FromFunc<CondTerm, string>((term) => $"{termValue(reach, init, term)}*{term.scale.mul * -1}{modSuffix(term)}"));
+        string relation = ((cond.comp == Comparator.LTE) ? "≤" : "=");
         // An empty side is written as 0; if both sides are empty the condition holds trivially and
         // renders as "True".
-        if (string.Equals(text, ""))
+        if (string.Equals(lhs, ""))
         {
-            if (string.Equals(text2, ""))
+            if (string.Equals(rhs, ""))
             {
                 return "True";
             }
 
-            return $"0 {arg} {text2}";
+            return $"0 {relation} {rhs}";
         }
 
-        if (string.Equals(text2, ""))
+        if (string.Equals(rhs, ""))
         {
-            return $"{text} {arg} 0";
+            return $"{lhs} {relation} 0";
         }
 
-        return $"{text}{arg}{text2}";
+        return $"{lhs}{relation}{rhs}";
     }
 
     /// <summary>
