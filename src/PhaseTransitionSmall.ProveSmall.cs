@@ -32,8 +32,9 @@ public static partial class PhaseTransitionSmall
     // 2·3 − 4 + 2·0 = 0. In the second set, the first tuple requires all start Z0 to be accounted
     // for: Z0 at 10 and Z1 going 0 to 5 gives −10 + 2·5 − 0 = 0. Each Cond and CondTerm collection
     // is an F# set, so array order does not matter and entries that compare equal are stored once.
-    // The last argument maps each species index through Stage0Bounds, giving one SpeciesScale set per
-    // species in index order. parts is null, which marks a base component.
+    // The bounds argument maps each species index through Stage0Bounds, giving one SpeciesScale set
+    // per species in index order. The last argument, the parts, is null, which marks a base
+    // component.
     Component component0 = new Component("component_0", SetModule.Filter<Reaction>(new PhaseTransitionSmall.IsZ0PairReaction(network), network.reactions), SetModule.OfArray<Tuple<FSharpSet<Cond>, FSharpSet<Cond>, bool>>(new Tuple<FSharpSet<Cond>, FSharpSet<Cond>, bool>[4]
     {
       new Tuple<FSharpSet<Cond>, FSharpSet<Cond>, bool>(SetModule.OfArray<Cond>(new Cond[0] { }), SetModule.OfArray<Cond>(new Cond[1]
@@ -124,14 +125,10 @@ public static partial class PhaseTransitionSmall
     {
       new Tuple<FSharpSet<Cond>, FSharpList<Reaction>>(SetModule.Empty<Cond>(), SetModule.ToList<Reaction>(SetModule.Filter<Reaction>(new PhaseTransitionSmall.IsZ0PairReactionAlt(network), network.reactions)))
     }), ListModule.Map<int, FSharpSet<SpeciesScale>>(new PhaseTransitionSmall.Stage0Bounds(network), SeqModule.ToList<int>(Operators.CreateSequence<int>(Operators.OperatorIntrinsics.RangeInt32(0, 1, size - 1)))), null);
-    Component component1;
-    // parts is still null when component1 is built, so component1 gets no sub-parts, like the
-    // other stage components. Later the same variable carries each composition's pair.
-    FSharpOption<Tuple<Component, Component>> parts = null;
     // Stage 1, Z1 into Z2, still with B as the partner. The conditions are those of component0
     // with each name moved one Z along. Worked: Z1 goes 8 to 2 and Z2 goes 1 to 4, giving 8 − 2·4
     // − 2 + 2·1 = 0.
-    component1 = new Component("component_1", SetModule.Filter<Reaction>(new PhaseTransitionSmall.Stage1Reactions(network), network.reactions), SetModule.OfArray<Tuple<FSharpSet<Cond>, FSharpSet<Cond>, bool>>(new Tuple<FSharpSet<Cond>, FSharpSet<Cond>, bool>[4]
+    Component component1 = new Component("component_1", SetModule.Filter<Reaction>(new PhaseTransitionSmall.Stage1Reactions(network), network.reactions), SetModule.OfArray<Tuple<FSharpSet<Cond>, FSharpSet<Cond>, bool>>(new Tuple<FSharpSet<Cond>, FSharpSet<Cond>, bool>[4]
     {
       new Tuple<FSharpSet<Cond>, FSharpSet<Cond>, bool>(SetModule.OfArray<Cond>(new Cond[0] { }), SetModule.OfArray<Cond>(new Cond[1]
         {
@@ -219,10 +216,7 @@ public static partial class PhaseTransitionSmall
     }), SetModule.OfArray<Tuple<FSharpSet<Cond>, FSharpList<Reaction>>>(new Tuple<FSharpSet<Cond>, FSharpList<Reaction>>[1]
     {
       new Tuple<FSharpSet<Cond>, FSharpList<Reaction>>(SetModule.Empty<Cond>(), SetModule.ToList<Reaction>(SetModule.Filter<Reaction>(new PhaseTransitionSmall.Stage1Terminal(network), network.reactions)))
-    }), ListModule.Map<int, FSharpSet<SpeciesScale>>(new PhaseTransitionSmall.Stage1Bounds(network), SeqModule.ToList<int>(Operators.CreateSequence<int>(Operators.OperatorIntrinsics.RangeInt32(0, 1, size - 1)))), parts);
-    // parts is null for component2 as well, keeping it a base component like components 3 to 5,
-    // which pass null directly.
-    parts = null;
+    }), ListModule.Map<int, FSharpSet<SpeciesScale>>(new PhaseTransitionSmall.Stage1Bounds(network), SeqModule.ToList<int>(Operators.CreateSequence<int>(Operators.OperatorIntrinsics.RangeInt32(0, 1, size - 1)))), null);
     // Stage 2, Z2 into Z3. From this stage on, R takes the place of B in the partner conditions.
     // That is why the second and third tuples of the compositions, which first appear in
     // composition_012, put conditions on R.
@@ -314,7 +308,7 @@ public static partial class PhaseTransitionSmall
     }), SetModule.OfArray<Tuple<FSharpSet<Cond>, FSharpList<Reaction>>>(new Tuple<FSharpSet<Cond>, FSharpList<Reaction>>[1]
     {
       new Tuple<FSharpSet<Cond>, FSharpList<Reaction>>(SetModule.Empty<Cond>(), SetModule.ToList<Reaction>(SetModule.Filter<Reaction>(new PhaseTransitionSmall.Stage2Terminal(network), network.reactions)))
-    }), ListModule.Map<int, FSharpSet<SpeciesScale>>(new PhaseTransitionSmall.Stage2Bounds(network), SeqModule.ToList<int>(Operators.CreateSequence<int>(Operators.OperatorIntrinsics.RangeInt32(0, 1, size - 1)))), parts);
+    }), ListModule.Map<int, FSharpSet<SpeciesScale>>(new PhaseTransitionSmall.Stage2Bounds(network), SeqModule.ToList<int>(Operators.CreateSequence<int>(Operators.OperatorIntrinsics.RangeInt32(0, 1, size - 1)))), null);
     // Stage 3, Z3 into Z4 with R, following the component2 template with names moved one Z along.
     Component component3 = new Component("component_3", SetModule.Filter<Reaction>(new PhaseTransitionSmall.Stage3Reactions(network), network.reactions), SetModule.OfArray<Tuple<FSharpSet<Cond>, FSharpSet<Cond>, bool>>(new Tuple<FSharpSet<Cond>, FSharpSet<Cond>, bool>[4]
     {
@@ -649,22 +643,12 @@ public static partial class PhaseTransitionSmall
     {
       new Tuple<FSharpSet<Cond>, FSharpList<Reaction>>(SetModule.Empty<Cond>(), Operators.op_Append<Reaction>(SetModule.ToList<Reaction>(SetModule.Filter<Reaction>(new PhaseTransitionSmall.ConsumesTwoZ5(network), network.reactions)), Operators.op_Append<Reaction>(SetModule.ToList<Reaction>(SetModule.Filter<Reaction>(new PhaseTransitionSmall.NBs(network), network.reactions)), SetModule.ToList<Reaction>(SetModule.Filter<Reaction>(new PhaseTransitionSmall.NZ5(network), network.reactions)))))
     }), ListModule.Map<int, FSharpSet<SpeciesScale>>(new PhaseTransitionSmall.FinalComponents(network), SeqModule.ToList<int>(Operators.CreateSequence<int>(Operators.OperatorIntrinsics.RangeInt32(0, 1, size - 1)))), null);
-    // One int per species, produced by StartCount for each index 0..size − 1 in index order. The list has
-    // size entries, or none when the network has no species.
+    // One int per species, produced by StartCount for each index 0..size − 1 in index order. The
+    // list has size entries, or none when the network has no species.
     FSharpList<int> initialCounts = ListModule.Map<int, int>(new PhaseTransitionSmall.StartCount(network), SeqModule.ToList<int>(Operators.CreateSequence<int>(Operators.OperatorIntrinsics.RangeInt32(0, 1, size - 1))));
-    Component composition01;
     // Each composition records the pair it was built from, previous result first, new stage
     // second. The final result is therefore the left-leaning chain ((((0,1),2),3),4),5.
-    Tuple<Component, Component> tuple0 = new Tuple<Component, Component>(component0, component1);
-    // parts is reassigned before each composition. Components built earlier keep the option they
-    // were given, because a C# argument is passed by value and the option object itself is never
-    // changed.
-    parts = FSharpOption<Tuple<Component, Component>>.Some(tuple0);
-    string id0 = "composition_01";
-    // Reads the reactions of both parts, so this has to follow their construction. The same holds
-    // at each later step, where the previous composition must exist first.
-    FSharpSet<Reaction> reactions0 = component0.reactions;
-    FSharpSet<Reaction> reactions1 = component1.reactions;
+    // Each reads the reactions of both parts, so it has to follow their construction.
     // First composition, joining the first two stages. Its reaction set is the F# set union of
     // both parts, so a reaction present in both appears once. The first tuple set, the
     // reaction-list set and the per-species list are all empty. Only the second tuple set carries
@@ -673,7 +657,7 @@ public static partial class PhaseTransitionSmall
     // two stages four Z0 stand behind each Z2: 4 on Z2 against 1 on Z0, paired with 3 = 4 − 1 on
     // the index -1 term. The B pair (4 against 3 on Z0, with 5 on the index -1 term) is copied
     // unchanged into each composition up to composition_01234.
-    composition01 = new Component(id0, reactions0 + reactions1, SetModule.Empty<Tuple<FSharpSet<Cond>, FSharpSet<Cond>, bool>>(), SetModule.OfArray<Tuple<FSharpSet<Cond>, FSharpSet<Cond>, bool>>(new Tuple<FSharpSet<Cond>, FSharpSet<Cond>, bool>[1]
+    Component composition01 = new Component("composition_01", component0.reactions + component1.reactions, SetModule.Empty<Tuple<FSharpSet<Cond>, FSharpSet<Cond>, bool>>(), SetModule.OfArray<Tuple<FSharpSet<Cond>, FSharpSet<Cond>, bool>>(new Tuple<FSharpSet<Cond>, FSharpSet<Cond>, bool>[1]
     {
       new Tuple<FSharpSet<Cond>, FSharpSet<Cond>, bool>(SetModule.OfArray<Cond>(new Cond[0] { }), SetModule.OfArray<Cond>(new Cond[4]
         {
@@ -700,24 +684,17 @@ public static partial class PhaseTransitionSmall
             new CondTerm(new SpeciesScale((BigInteger)(-3), -1), StartEnd.Reach, 0)
           }), Comparator.LTE)
         }), false)
-    }), SetModule.Empty<Tuple<FSharpSet<Cond>, FSharpList<Reaction>>>(), FSharpList<FSharpSet<SpeciesScale>>.Empty, parts);
-    Component composition012;
+    }), SetModule.Empty<Tuple<FSharpSet<Cond>, FSharpList<Reaction>>>(), FSharpList<FSharpSet<SpeciesScale>>.Empty, FSharpOption<Tuple<Component, Component>>.Some(new Tuple<Component, Component>(component0, component1)));
     // The left part is composition_01, not component0, so this composition nests the previous one
-    // rather than listing three stages side by side.
-    Tuple<Component, Component> tuple1 = new Tuple<Component, Component>(composition01, component2);
-    parts = FSharpOption<Tuple<Component, Component>>.Some(tuple1);
-    string id1 = "composition_012";
-    // Already the union of component0 and component1, so after this step the set covers stages 0
-    // to 2.
-    FSharpSet<Reaction> reactions2 = composition01.reactions;
-    FSharpSet<Reaction> reactions3 = component2.reactions;
+    // rather than listing three stages side by side. Its reactions are already the union of
+    // component0 and component1, so after this step the set covers stages 0 to 2.
     // One stage further than composition_01, so the Z bound moves from Z2 to Z3 and the factor
     // doubles: 8 on Z3 against Z0, and 7 = 8 − 1 on the index -1 term. The B pair is the same as
     // in composition_01. The second and third tuples appear here first, as the first conditions on
     // R, which component2 uses in place of B. The same two tuples are repeated word for word in
     // composition_0123 and composition_01234. The third tuple is the only one with the flag set to
     // true, as is the matching tuple in component5.
-    composition012 = new Component(id1, reactions2 + reactions3, SetModule.Empty<Tuple<FSharpSet<Cond>, FSharpSet<Cond>, bool>>(), SetModule.OfArray<Tuple<FSharpSet<Cond>, FSharpSet<Cond>, bool>>(new Tuple<FSharpSet<Cond>, FSharpSet<Cond>, bool>[3]
+    Component composition012 = new Component("composition_012", composition01.reactions + component2.reactions, SetModule.Empty<Tuple<FSharpSet<Cond>, FSharpSet<Cond>, bool>>(), SetModule.OfArray<Tuple<FSharpSet<Cond>, FSharpSet<Cond>, bool>>(new Tuple<FSharpSet<Cond>, FSharpSet<Cond>, bool>[3]
     {
       new Tuple<FSharpSet<Cond>, FSharpSet<Cond>, bool>(SetModule.OfArray<Cond>(new Cond[0] { }), SetModule.OfArray<Cond>(new Cond[4]
         {
@@ -773,19 +750,13 @@ public static partial class PhaseTransitionSmall
             new CondTerm(new SpeciesScale((BigInteger)1, Reactions.idxByName(network, "R")), StartEnd.Reach, 0)
           }), Comparator.Eq)
         }), true)
-    }), SetModule.Empty<Tuple<FSharpSet<Cond>, FSharpList<Reaction>>>(), FSharpList<FSharpSet<SpeciesScale>>.Empty, parts);
-    Component composition0123;
+    }), SetModule.Empty<Tuple<FSharpSet<Cond>, FSharpList<Reaction>>>(), FSharpList<FSharpSet<SpeciesScale>>.Empty, FSharpOption<Tuple<Component, Component>>.Some(new Tuple<Component, Component>(composition01, component2)));
     // The left part is composition_012, continuing the chain.
-    Tuple<Component, Component> tuple2 = new Tuple<Component, Component>(composition012, component3);
-    parts = FSharpOption<Tuple<Component, Component>>.Some(tuple2);
-    string id2 = "composition_0123";
-    FSharpSet<Reaction> reactions4 = composition012.reactions;
-    FSharpSet<Reaction> reactions5 = component3.reactions;
     // The rule across compositions is 2^k on the last Z species and 2^k − 1 on the index -1 term,
     // with k the number of Z stages chained. Here k = 4 gives 16 on Z4 and 15. A further stage
     // would need 64 and 63 after the 32 and 31 used below. Apart from that pair, the tuples match
     // composition_012 exactly.
-    composition0123 = new Component(id2, reactions4 + reactions5, SetModule.Empty<Tuple<FSharpSet<Cond>, FSharpSet<Cond>, bool>>(), SetModule.OfArray<Tuple<FSharpSet<Cond>, FSharpSet<Cond>, bool>>(new Tuple<FSharpSet<Cond>, FSharpSet<Cond>, bool>[3]
+    Component composition0123 = new Component("composition_0123", composition012.reactions + component3.reactions, SetModule.Empty<Tuple<FSharpSet<Cond>, FSharpSet<Cond>, bool>>(), SetModule.OfArray<Tuple<FSharpSet<Cond>, FSharpSet<Cond>, bool>>(new Tuple<FSharpSet<Cond>, FSharpSet<Cond>, bool>[3]
     {
       new Tuple<FSharpSet<Cond>, FSharpSet<Cond>, bool>(SetModule.OfArray<Cond>(new Cond[0] { }), SetModule.OfArray<Cond>(new Cond[4]
         {
@@ -841,17 +812,11 @@ public static partial class PhaseTransitionSmall
             new CondTerm(new SpeciesScale((BigInteger)1, Reactions.idxByName(network, "R")), StartEnd.Reach, 0)
           }), Comparator.Eq)
         }), true)
-    }), SetModule.Empty<Tuple<FSharpSet<Cond>, FSharpList<Reaction>>>(), FSharpList<FSharpSet<SpeciesScale>>.Empty, parts);
-    Component composition01234;
+    }), SetModule.Empty<Tuple<FSharpSet<Cond>, FSharpList<Reaction>>>(), FSharpList<FSharpSet<SpeciesScale>>.Empty, FSharpOption<Tuple<Component, Component>>.Some(new Tuple<Component, Component>(composition012, component3)));
     // The left part is composition_0123.
-    Tuple<Component, Component> tuple3 = new Tuple<Component, Component>(composition0123, component4);
-    parts = FSharpOption<Tuple<Component, Component>>.Some(tuple3);
-    string id3 = "composition_01234";
-    FSharpSet<Reaction> reactions6 = composition0123.reactions;
-    FSharpSet<Reaction> reactions7 = component4.reactions;
     // k = 5 stages, so 32 on Z5 against Z0 and 31 on the index -1 term. The other two tuples are
     // unchanged from composition_012.
-    composition01234 = new Component(id3, reactions6 + reactions7, SetModule.Empty<Tuple<FSharpSet<Cond>, FSharpSet<Cond>, bool>>(), SetModule.OfArray<Tuple<FSharpSet<Cond>, FSharpSet<Cond>, bool>>(new Tuple<FSharpSet<Cond>, FSharpSet<Cond>, bool>[3]
+    Component composition01234 = new Component("composition_01234", composition0123.reactions + component4.reactions, SetModule.Empty<Tuple<FSharpSet<Cond>, FSharpSet<Cond>, bool>>(), SetModule.OfArray<Tuple<FSharpSet<Cond>, FSharpSet<Cond>, bool>>(new Tuple<FSharpSet<Cond>, FSharpSet<Cond>, bool>[3]
     {
       new Tuple<FSharpSet<Cond>, FSharpSet<Cond>, bool>(SetModule.OfArray<Cond>(new Cond[0] { }), SetModule.OfArray<Cond>(new Cond[4]
         {
@@ -907,23 +872,17 @@ public static partial class PhaseTransitionSmall
             new CondTerm(new SpeciesScale((BigInteger)1, Reactions.idxByName(network, "R")), StartEnd.Reach, 0)
           }), Comparator.Eq)
         }), true)
-    }), SetModule.Empty<Tuple<FSharpSet<Cond>, FSharpList<Reaction>>>(), FSharpList<FSharpSet<SpeciesScale>>.Empty, parts);
-    Component composition012345;
+    }), SetModule.Empty<Tuple<FSharpSet<Cond>, FSharpList<Reaction>>>(), FSharpList<FSharpSet<SpeciesScale>>.Empty, FSharpOption<Tuple<Component, Component>>.Some(new Tuple<Component, Component>(composition0123, component4)));
     // The last step pairs the five-stage chain with component5. That stage's reaction list, built
-    // from the three appended filters ConsumesTwoZ5, NBs and NZ5, is not carried into this composition; only
-    // its reaction set is.
-    Tuple<Component, Component> tuple4 = new Tuple<Component, Component>(composition01234, component5);
-    parts = FSharpOption<Tuple<Component, Component>>.Some(tuple4);
-    string id4 = "composition_012345";
-    FSharpSet<Reaction> reactions8 = composition01234.reactions;
-    FSharpSet<Reaction> reactions9 = component5.reactions;
+    // from the three appended filters ConsumesTwoZ5, NBs and NZ5, is not carried into this
+    // composition; only its reaction set is.
     // Final composition, adding component5. It drops the Z5 bound and the B pair used above. Its
     // three tuples put conditions on Z0 only at the start, scaled against the index -1 term by 8
     // and 31, by 7 and 2, and by 32. At reach, each fixes one of B or R by a single-term Eq and
     // bounds the other against the index -1 term. The middle tuple is the only one with the flag
     // true, in line with component5's second tuple. The numbers 8, 7 and 32 also appear in the
     // conditions of the preceding compositions.
-    composition012345 = new Component(id4, reactions8 + reactions9, SetModule.Empty<Tuple<FSharpSet<Cond>, FSharpSet<Cond>, bool>>(), SetModule.OfArray<Tuple<FSharpSet<Cond>, FSharpSet<Cond>, bool>>(new Tuple<FSharpSet<Cond>, FSharpSet<Cond>, bool>[3]
+    Component composition012345 = new Component("composition_012345", composition01234.reactions + component5.reactions, SetModule.Empty<Tuple<FSharpSet<Cond>, FSharpSet<Cond>, bool>>(), SetModule.OfArray<Tuple<FSharpSet<Cond>, FSharpSet<Cond>, bool>>(new Tuple<FSharpSet<Cond>, FSharpSet<Cond>, bool>[3]
     {
       new Tuple<FSharpSet<Cond>, FSharpSet<Cond>, bool>(SetModule.OfArray<Cond>(new Cond[2]
         {
@@ -992,7 +951,7 @@ public static partial class PhaseTransitionSmall
             new CondTerm(new SpeciesScale((BigInteger)1, -1), StartEnd.Init, 0)
           }), Comparator.LTE)
         }), false)
-    }), SetModule.Empty<Tuple<FSharpSet<Cond>, FSharpList<Reaction>>>(), FSharpList<FSharpSet<SpeciesScale>>.Empty, parts);
+    }), SetModule.Empty<Tuple<FSharpSet<Cond>, FSharpList<Reaction>>>(), FSharpList<FSharpSet<SpeciesScale>>.Empty, FSharpOption<Tuple<Component, Component>>.Some(new Tuple<Component, Component>(composition01234, component5)));
     // Holds six base components and then five compositions, in build order, for eleven entries.
     // Every composition comes after both parts it was built from, and composition_012345 is last.
     FSharpList<Component> components = FSharpList<Component>.Cons(component0, FSharpList<Component>.Cons(component1, FSharpList<Component>.Cons(component2, FSharpList<Component>.Cons(component3, FSharpList<Component>.Cons(component4, FSharpList<Component>.Cons(component5, FSharpList<Component>.Cons(composition01, FSharpList<Component>.Cons(composition012, FSharpList<Component>.Cons(composition0123, FSharpList<Component>.Cons(composition01234, FSharpList<Component>.Cons(composition012345, FSharpList<Component>.Empty)))))))))));
