@@ -1,7 +1,5 @@
 using System;
-using System.Collections.Generic;
 using System.Diagnostics;
-using System.Numerics;
 using Microsoft.FSharp.Core;
 using Microsoft.FSharp.Collections;
 using static Prover;
@@ -28,74 +26,74 @@ public static partial class PhaseTransitionSmall
             if (i == Reactions.idxByName(network, "B"))
             {
                 var rI = Reactions.idxByName(network, "R");
-                var rSpecies = new SpeciesScale((BigInteger)1, rI);
+                var rSpecies = new SpeciesScale(1, rI);
                 var bI = Reactions.idxByName(network, "B");
-                var bSpecies = new SpeciesScale((BigInteger)1, bI);
+                var bSpecies = new SpeciesScale(1, bI);
                 var z5I = Reactions.idxByName(network, "Z5");
-                var z5Species = new SpeciesScale((BigInteger)1, z5I);
+                var z5Species = new SpeciesScale(1, z5I);
                 // The set is built from a cons list; an FSharpSet ignores order and duplicates, so
                 // listing order has no effect.
-                result = new FSharpSet<SpeciesScale>((IEnumerable<SpeciesScale>)FSharpList<SpeciesScale>.Cons(rSpecies, FSharpList<SpeciesScale>.Cons(bSpecies, FSharpList<SpeciesScale>.Cons(z5Species, FSharpList<SpeciesScale>.Empty))));
+                result = new FSharpSet<SpeciesScale>(FSharpList<SpeciesScale>.Cons(rSpecies, FSharpList<SpeciesScale>.Cons(bSpecies, FSharpList<SpeciesScale>.Cons(z5Species, FSharpList<SpeciesScale>.Empty))));
             }
             else if (i == Reactions.idxByName(network, "Z0"))
             {
                 var z0I = Reactions.idxByName(network, "Z0");
-                var z0Species = new SpeciesScale((BigInteger)1, z0I);
-                result = new FSharpSet<SpeciesScale>((IEnumerable<SpeciesScale>)FSharpList<SpeciesScale>.Cons(z0Species, FSharpList<SpeciesScale>.Empty));
+                var z0Species = new SpeciesScale(1, z0I);
+                result = new FSharpSet<SpeciesScale>(FSharpList<SpeciesScale>.Cons(z0Species, FSharpList<SpeciesScale>.Empty));
             }
             else if (i == Reactions.idxByName(network, "Z1"))
             {
                 var z1I = Reactions.idxByName(network, "Z1");
-                var z1Species = new SpeciesScale((BigInteger)1, z1I);
-                result = new FSharpSet<SpeciesScale>((IEnumerable<SpeciesScale>)FSharpList<SpeciesScale>.Cons(z1Species, FSharpList<SpeciesScale>.Empty));
+                var z1Species = new SpeciesScale(1, z1I);
+                result = new FSharpSet<SpeciesScale>(FSharpList<SpeciesScale>.Cons(z1Species, FSharpList<SpeciesScale>.Empty));
             }
             else if (i == Reactions.idxByName(network, "Z2"))
             {
                 var z2I = Reactions.idxByName(network, "Z2");
-                var z2Species = new SpeciesScale((BigInteger)1, z2I);
+                var z2Species = new SpeciesScale(1, z2I);
                 
-                result = new FSharpSet<SpeciesScale>((IEnumerable<SpeciesScale>)FSharpList<SpeciesScale>.Cons(z2Species, FSharpList<SpeciesScale>.Empty));
+                result = new FSharpSet<SpeciesScale>(FSharpList<SpeciesScale>.Cons(z2Species, FSharpList<SpeciesScale>.Empty));
             }
             else if (i == Reactions.idxByName(network, "Z3"))
             {
                 var z3I = Reactions.idxByName(network, "Z3");
-                var z3Species = new SpeciesScale((BigInteger)1, z3I);
+                var z3Species = new SpeciesScale(1, z3I);
                 
-                result = new FSharpSet<SpeciesScale>((IEnumerable<SpeciesScale>)FSharpList<SpeciesScale>.Cons(z3Species, FSharpList<SpeciesScale>.Empty));
+                result = new FSharpSet<SpeciesScale>(FSharpList<SpeciesScale>.Cons(z3Species, FSharpList<SpeciesScale>.Empty));
             }
             else if (i == Reactions.idxByName(network, "Z4"))
             {
                 var z4I = Reactions.idxByName(network, "Z4");
-                var z4Species = new SpeciesScale((BigInteger)1, z4I);
+                var z4Species = new SpeciesScale(1, z4I);
                 
-                result = new FSharpSet<SpeciesScale>((IEnumerable<SpeciesScale>)FSharpList<SpeciesScale>.Cons(z4Species, FSharpList<SpeciesScale>.Empty));
+                result = new FSharpSet<SpeciesScale>(FSharpList<SpeciesScale>.Cons(z4Species, FSharpList<SpeciesScale>.Empty));
             }
             else if (i == Reactions.idxByName(network, "Z5"))
             {
                 var z5I = Reactions.idxByName(network, "Z5");
-                var z5Species = new SpeciesScale((BigInteger)1, z5I);
+                var z5Species = new SpeciesScale(1, z5I);
                 
-                result = new FSharpSet<SpeciesScale>((IEnumerable<SpeciesScale>)FSharpList<SpeciesScale>.Cons(z5Species, FSharpList<SpeciesScale>.Empty));
+                result = new FSharpSet<SpeciesScale>(FSharpList<SpeciesScale>.Cons(z5Species, FSharpList<SpeciesScale>.Empty));
             }
             else if (i == Reactions.idxByName(network, "R"))
             {
                 var rI = Reactions.idxByName(network, "R");
-                var rSpecies = new SpeciesScale((BigInteger)1, rI);
+                var rSpecies = new SpeciesScale(1, rI);
                 var bI = Reactions.idxByName(network, "B");
-                var bSpecies = new SpeciesScale((BigInteger)1, bI);
+                var bSpecies = new SpeciesScale(1, bI);
                 var z5I = Reactions.idxByName(network, "Z5");
-                var z5Species = new SpeciesScale((BigInteger)1, z5I);
+                var z5Species = new SpeciesScale(1, z5I);
                 // This group is identical to the one built for B, so R and B belong to the same
                 // group.
-                result = new FSharpSet<SpeciesScale>((IEnumerable<SpeciesScale>)FSharpList<SpeciesScale>.Cons(rSpecies, FSharpList<SpeciesScale>.Cons(bSpecies, FSharpList<SpeciesScale>.Cons(z5Species, FSharpList<SpeciesScale>.Empty))));
+                result = new FSharpSet<SpeciesScale>(FSharpList<SpeciesScale>.Cons(rSpecies, FSharpList<SpeciesScale>.Cons(bSpecies, FSharpList<SpeciesScale>.Cons(z5Species, FSharpList<SpeciesScale>.Empty))));
             }
             else
             {
                 // Any index not named above, including one out of range, gets an empty set rather
                 // than an exception.
-                result = new FSharpSet<SpeciesScale>((IEnumerable<SpeciesScale>)FSharpList<SpeciesScale>.Empty);
+                result = new FSharpSet<SpeciesScale>(FSharpList<SpeciesScale>.Empty);
             }
-            return (FSharpSet<SpeciesScale>)result;
+            return result;
         }
     }
 
@@ -119,7 +117,7 @@ public static partial class PhaseTransitionSmall
             int result;
             if (i == Reactions.idxByName(network, "Z0"))
             {
-                result = -((int)1);
+                result = -1;
             }
             else
             {
