@@ -32,7 +32,7 @@ static public class Subtraction
         // X+A and X+B each stay equal from start to reach, and X never rises above its start. Its
         // one post-condition says A and B each end at their start plus the start of X. Example:
         // X=3, A=0, B=0 gives A=3, B=3, X no higher than 3.
-        var comp_A_0 = new Component("component_0",
+        var component0 = new Component("component_0",
             SetModule.Filter(FuncConvert.FromFunc<Reaction, bool>(x => ListModule.Item(Reactions.idxByName(network, "X"), x.reactants) == 1L), network.reactions),
             new FSharpSet<Tuple<FSharpSet<Cond>, FSharpSet<Cond>, bool>>(
                 FSharpList<Tuple<FSharpSet<Cond>, FSharpSet<Cond>, bool>>.Cons(Tuple.Create(new FSharpSet<Cond>(FSharpList<Cond>.Empty), new FSharpSet<Cond>(FSharpList<Cond>.Cons(new Cond(new FSharpSet<CondTerm>(FSharpList<CondTerm>.Cons(new CondTerm(new SpeciesScale(1, Reactions.idxByName(network, "X")), StartEnd.Init, 0), FSharpList<CondTerm>.Cons(new CondTerm(new SpeciesScale(-1, Reactions.idxByName(network, "X")), StartEnd.Reach, 0), FSharpList<CondTerm>.Cons(new CondTerm(new SpeciesScale(1, Reactions.idxByName(network, "A")), StartEnd.Init, 0), FSharpList<CondTerm>.Cons(new CondTerm(new SpeciesScale(-1, Reactions.idxByName(network, "A")), StartEnd.Reach, 0), FSharpList<CondTerm>.Empty))))), Comparator.Eq), FSharpList<Cond>.Empty)), false),
@@ -53,7 +53,7 @@ static public class Subtraction
         // on which input is smaller: if A≤B at the start, C gains A and B ends at B−A; if B≤A, C
         // gains B and A ends at A−B. When A=B both branches apply and agree. Example: A=3, B=5,
         // C=0 ends with C=3, A=0, B=2.
-        var comp_A_1 = new Component("component_1",
+        var component1 = new Component("component_1",
             SetModule.Filter(FuncConvert.FromFunc<Reaction, bool>(x => ListModule.Item(Reactions.idxByName(network, "C"), x.products) == 1L), network.reactions),
             new FSharpSet<Tuple<FSharpSet<Cond>, FSharpSet<Cond>, bool>>(
                 FSharpList<Tuple<FSharpSet<Cond>, FSharpSet<Cond>, bool>>.Cons(Tuple.Create(new FSharpSet<Cond>(FSharpList<Cond>.Empty), new FSharpSet<Cond>(FSharpList<Cond>.Cons(new Cond(new FSharpSet<CondTerm>(FSharpList<CondTerm>.Cons(new CondTerm(new SpeciesScale(1, Reactions.idxByName(network, "C")), StartEnd.Init, 0), FSharpList<CondTerm>.Cons(new CondTerm(new SpeciesScale(-1, Reactions.idxByName(network, "C")), StartEnd.Reach, 0), FSharpList<CondTerm>.Cons(new CondTerm(new SpeciesScale(1, Reactions.idxByName(network, "A")), StartEnd.Init, 0), FSharpList<CondTerm>.Cons(new CondTerm(new SpeciesScale(-1, Reactions.idxByName(network, "A")), StartEnd.Reach, 0), FSharpList<CondTerm>.Empty))))), Comparator.Eq), FSharpList<Cond>.Empty)), false),
@@ -73,14 +73,14 @@ static public class Subtraction
 
         // The composition takes its two parts as a pair in this order, first then second, matching
         // the flow of values from the X stage into the C stage.
-        var parts = FSharpOption<Tuple<Component, Component>>.Some(new Tuple<Component, Component>(comp_A_0, comp_A_1));
+        var parts = FSharpOption<Tuple<Component, Component>>.Some(new Tuple<Component, Component>(component0, component1));
 
         // Joins both parts over the union of their reaction sets. It has no invariants, no
         // reaction-ordering entries and no per-species map; the only claim is that C at reach
         // equals X at start. This rests on the `parts` pair, so the post-conditions of the two
         // parts above must chain up to it. Example: X=3 at start gives A=B=3 after the first part,
         // then C=3 after the second.
-        var comp_A_ = new Component("composition_01", comp_A_0.reactions + comp_A_1.reactions,
+        var composition01 = new Component("composition_01", component0.reactions + component1.reactions,
             new FSharpSet<Tuple<FSharpSet<Cond>, FSharpSet<Cond>, bool>>(FSharpList<Tuple<FSharpSet<Cond>, FSharpSet<Cond>, bool>>.Empty),
             new FSharpSet<Tuple<FSharpSet<Cond>, FSharpSet<Cond>, bool>>(
                 FSharpList<Tuple<FSharpSet<Cond>, FSharpSet<Cond>, bool>>.Cons(Tuple.Create(new FSharpSet<Cond>(FSharpList<Cond>.Empty), new FSharpSet<Cond>(FSharpList<Cond>.Cons(new Cond(new FSharpSet<CondTerm>(FSharpList<CondTerm>.Cons(new CondTerm(new SpeciesScale(1, Reactions.idxByName(network, "C")), StartEnd.Reach, 0), FSharpList<CondTerm>.Cons(new CondTerm(new SpeciesScale(-1, Reactions.idxByName(network, "X")), StartEnd.Init, 0), FSharpList<CondTerm>.Empty))), Comparator.Eq), FSharpList<Cond>.Empty)), false),
@@ -91,7 +91,7 @@ static public class Subtraction
 
         // Both parts come before the composition that refers to them. All three are passed to the
         // prover together.
-        var comps = FSharpList<Component>.Cons(comp_A_0, FSharpList<Component>.Cons(comp_A_1, FSharpList<Component>.Cons(comp_A_, FSharpList<Component>.Empty)));
+        var comps = FSharpList<Component>.Cons(component0, FSharpList<Component>.Cons(component1, FSharpList<Component>.Cons(composition01, FSharpList<Component>.Empty)));
         // Nothing is proved yet; the proof runs each time the returned function is called with a
         // head path. Output goes to ./proof_subtraction, relative to the current working directory
         // at call time. Returning null is how a C# lambda yields F# unit.

@@ -14,8 +14,8 @@ static class Intersect {
             Helper.cartesianProduct<Reaction, Reaction>(comp0.reactions,
                                                         comp1.reactions), 
             "", FSharpFunc<Tuple<Reaction, Reaction>, string>.FromConverter 
-                ((Tuple<Reaction, Reaction> _arg1) => {
-                    Reaction r1 = _arg1.Item1, r2 = _arg1.Item2;
+                ((Tuple<Reaction, Reaction> pair) => {
+                    Reaction r1 = pair.Item1, r2 = pair.Item2;
 
 
                     return $"\r\n    obtain rs0 ps0 rs1 ps1 where rp_init: \"(Rxn rs0 ps0) = rxn{r1.id} ∧ (Rxn rs1 ps1) = rxn{r2.id}\"" +
@@ -34,21 +34,18 @@ static class Intersect {
     /// prover can unfold the full reaction set. A leaf (null children) adds only its own name.
     /// </summary>
     public static string recRxnsDef(Component comp){
-        string str1;
-        var s0 = comp.children;
+        string leftDefs;
+        var children = comp.children;
 
-        string str2;
-        if (s0 != null) {
-                    var ch = s0.Value;
-                    var right = ch.Item2;
-                    var left = ch.Item1;
-                    str1 = Intersect.recRxnsDef(left);
-                    str2 = Intersect.recRxnsDef(right);
+        string rightDefs;
+        if (children != null) {
+                    leftDefs = Intersect.recRxnsDef(children.Value.Item1);
+                    rightDefs = Intersect.recRxnsDef(children.Value.Item2);
                 } else {
-                    str1 = "";
-                    str2 = "";
+                    leftDefs = "";
+                    rightDefs = "";
                 }
-        return $"{comp.name}.rxns_def {str1} {str2}";
+        return $"{comp.name}.rxns_def {leftDefs} {rightDefs}";
     }
 
     /// <summary>
@@ -56,26 +53,26 @@ static class Intersect {
     /// have emitted for exactly these pairs.
     /// </summary>
     public static string rxnNotIn(Component comp0, Reaction rxn) {
-        var str = Helper.buildString(
+        var facts = Helper.buildString(
                                 SetModule.Map((FSharpFunc<Reaction, Tuple<Reaction, Reaction>>.FromConverter((Reaction r) => new Tuple<Reaction, Reaction>(r, rxn))), 
                                 comp0.reactions), " ", 
             FSharpFunc<Tuple<Reaction, Reaction>, string>.FromConverter 
                         (pair => { Reaction r = pair.Item1, r0 = pair.Item2;
                                    return $"ne{r.id}a{r0.id}"; }));
-        return $"from {str} have rxn{rxn.id}_notin: \"rxn{rxn.id}∉{comp0.name}.rxns\" using {recRxnsDef(comp0)} by force";
+        return $"from {facts} have rxn{rxn.id}_notin: \"rxn{rxn.id}∉{comp0.name}.rxns\" using {recRxnsDef(comp0)} by force";
     }
 
     /// <summary>
     /// Each rxn{id}_notin lemma is emitted before none_in collects them all; that order must hold.
     /// </summary>
     public static string rxnsNotIn(Component comp0, Component comp1) {
-        var str1 = Helper.buildString(comp1.reactions, "\n", 
+        var notInProofs = Helper.buildString(comp1.reactions, "\n", 
             FSharpFunc<Reaction, string>.FromConverter(rxn => Intersect.rxnNotIn(comp0, rxn)));
-        var str2 = Helper.buildString(comp1.reactions, " ", 
+        var notInNames = Helper.buildString(comp1.reactions, " ", 
             FSharpFunc<Reaction, string>.FromConverter(rxn => $"rxn{rxn.id}_notin"));
-        var str3 = Helper.buildString(comp1.reactions, " ∧ ", FSharpFunc<Reaction, string>.FromConverter(r => $"rxn{r.id}∉{comp0.name}.rxns"));
+        var noneIn = Helper.buildString(comp1.reactions, " ∧ ", FSharpFunc<Reaction, string>.FromConverter(r => $"rxn{r.id}∉{comp0.name}.rxns"));
 
-        return $"{str1}\r\n    from {str2} have none_in: \"{str3}\" by auto";
+        return $"{notInProofs}\r\n    from {notInNames} have none_in: \"{noneIn}\" by auto";
     }
 
     /// <summary>
