@@ -14,18 +14,16 @@ using static Helper;
         public static string preconds<a>(Reaction rxn, a init) {
             // Keeps only species whose reactant count is positive and no larger than their product
             // count; these need a minimum amount but are never used up.
-            Func<Tuple<int, Tuple<long, long>>, bool> wfls = ((Tuple<int, Tuple<long, long>> tuple) => {
+            Func<Tuple<int, Tuple<long, long>>, bool> neededNotUsedUp = ((Tuple<int, Tuple<long, long>> tuple) => {
                 return tuple.Item2.Item1 <= tuple.Item2.Item2 && tuple.Item2.Item1 > 0;
             });
             Func<Tuple<int, Tuple<long, long>>, string> printGte = ((Tuple<int, Tuple<long, long>> tuple) => {
                 return $"{init}!{tuple.Item1}≥{tuple.Item2.Item1}";
             });
 
-            string lteStrings1 = buildString(
-                ListModule.Filter(FuncConvert.FromFunc(wfls), ListModule.Indexed(ListModule.Zip(rxn.reactants, rxn.products))),
+            return buildString(
+                ListModule.Filter(FuncConvert.FromFunc(neededNotUsedUp), ListModule.Indexed(ListModule.Zip(rxn.reactants, rxn.products))),
                 " ∧ ", FuncConvert.FromFunc(printGte));
-
-            return lteStrings1;
         }
 
         //proofs for terminal cases for c_N_idx = 0 and N_idx mod k = 0 or N_idx mod k = 1 etc
@@ -49,9 +47,7 @@ using static Helper;
             // One disjunct per possible leftover amount from 0 to consumption minus production
             // minus one; for consumption 3 and production 1 this gives leftover 0 or 1 joined by
             // "∨". A non-consuming species gives an empty string.
-            string res = buildString(SeqModule.ToList(SeqModule.Initialize(Math.Max(0, v - p), FuncConvert.FromFunc((int x) => x))), "∨", FuncConvert.FromFunc(subproof));
-
-            return res;
+            return buildString(SeqModule.ToList(SeqModule.Initialize(Math.Max(0, v - p), FuncConvert.FromFunc((int x) => x))), "∨", FuncConvert.FromFunc(subproof));
         } 
 
         /// <summary>
@@ -207,15 +203,15 @@ using static Helper;
             }), ListModule.Zip(rxn.reactants, rxn.products)), prevIncr);
         }
 
-        public static FSharpList<Cond> thisLeastConditions(FSharpList<Tuple<int, Tuple<long, long>>> consumptionAmounts, int i, Tuple<long, long> _arg1) {
-            long r = _arg1.Item1;
-            long p = _arg1.Item2;
+        public static FSharpList<Cond> thisLeastConditions(FSharpList<Tuple<int, Tuple<long, long>>> consumptionAmounts, int i, Tuple<long, long> amounts) {
+            long r = amounts.Item1;
+            long p = amounts.Item2;
 
 
-            return ListModule.Map(FuncConvert.FromFunc((Tuple<int, Tuple<long, long>> _arg2) => {
-                long r_ = _arg2.Item2.Item1;
-                long p_ = _arg2.Item2.Item2;
-                int species = _arg2.Item1;
+            return ListModule.Map(FuncConvert.FromFunc((Tuple<int, Tuple<long, long>> other) => {
+                long r_ = other.Item2.Item1;
+                long p_ = other.Item2.Item2;
+                int species = other.Item1;
 
                 // Builds the condition (r_-p_)*ns!i + (r-p)*r - (r-p)*ns!species - (r_-p_)*r_ ≤ 0
                 // for each other consumed species. It compares how many times the reaction can
@@ -231,9 +227,9 @@ using static Helper;
                         FSharpList<CondTerm>.Cons(
                             new CondTerm( new SpeciesScale(-(r_ - p_)*r_, -1), StartEnd.Init, 0),
                         FSharpList<CondTerm>.Empty))))), Comparator.LTE);
-                }), ListModule.Filter(FuncConvert.FromFunc((Tuple<int, Tuple<long, long>> _arg2) => {
+                }), ListModule.Filter(FuncConvert.FromFunc((Tuple<int, Tuple<long, long>> other) => {
                     // Species i is left out because comparing it with itself adds nothing.
-                    int species = _arg2.Item1;
+                    int species = other.Item1;
                     return species != i;
                 }),
             consumptionAmounts));
@@ -268,18 +264,18 @@ using static Helper;
 
             //All species the new rxn consumes
             FSharpList<Tuple<int, Tuple<long, long>>> consumptionAmounts = 
-                ListModule.Filter(FuncConvert.FromFunc((Tuple<int, Tuple<long, long>> _arg1) => {
-                    long r = _arg1.Item2.Item1;
-                    long p = _arg1.Item2.Item2;
+                ListModule.Filter(FuncConvert.FromFunc((Tuple<int, Tuple<long, long>> amount) => {
+                    long r = amount.Item2.Item1;
+                    long p = amount.Item2.Item2;
                     return r > p;
                 }), ListModule.Indexed(ListModule.Zip(rxn.reactants, rxn.products)));
 
             //Conditions that must be true for rxn to take effect
             FSharpList<FSharpList<Cond>> someNeededConditions =
-                ListModule.Map(FuncConvert.FromFunc((Tuple<int, Tuple<long, long>> _arg1) => {
-                    int i = _arg1.Item1;
+                ListModule.Map(FuncConvert.FromFunc((Tuple<int, Tuple<long, long>> amount) => {
+                    int i = amount.Item1;
 
-                    return thisLeastConditions(consumptionAmounts, i, _arg1.Item2);
+                    return thisLeastConditions(consumptionAmounts, i, amount.Item2);
                 }), consumptionAmounts);
 
             FSharpList<Tuple<Tuple<int, Tuple<long, long>>, FSharpList<Cond>>> neededZippedCts = ListModule.Zip(consumptionAmounts, someNeededConditions);
@@ -287,9 +283,9 @@ using static Helper;
             //String for proof so that all subcases are handled.
             string neededCondsRes = buildString(
                 neededZippedCts,
-                "", FuncConvert.FromFunc((Tuple<Tuple<int, Tuple<long, long>>, FSharpList<Cond>> _arg1) => {
-                    int species = _arg1.Item1.Item1;
-                    FSharpList<Cond> neededConds = _arg1.Item2;
+                "", FuncConvert.FromFunc((Tuple<Tuple<int, Tuple<long, long>>, FSharpList<Cond>> needed) => {
+                    int species = needed.Item1.Item1;
+                    FSharpList<Cond> neededConds = needed.Item2;
 
                     string ns_d = $"ns{depth}";
                     string ns_dp = $"ns{depth+1}";
@@ -350,7 +346,7 @@ using static Helper;
             string psName = $"ps{depth+1}";
             // Each consumed species gives one case lemma, and together they cover which species
             // limits the reaction. If the reaction consumes nothing, this list is empty.
-            string ltNames = buildString(consumptionAmounts, " ", FuncConvert.FromFunc((Tuple<int, Tuple<long, long>> _arg1) => $"ns{depth}lt{_arg1.Item1}"));
+            string ltNames = buildString(consumptionAmounts, " ", FuncConvert.FromFunc((Tuple<int, Tuple<long, long>> amount) => $"ns{depth}lt{amount.Item1}"));
         
             return $@"
         have exy{depth}: ""True ⟶ (∃xs. rxns_univ rxns xs ∧ sink rxns (reacts xs (Valid ns{depth})))""
@@ -393,12 +389,12 @@ using static Helper;
             a reach, 
             a init, 
             string caseName, 
-            Tuple<FSharpSet<Cond>, FSharpList<Reaction>> _arg1) {
+            Tuple<FSharpSet<Cond>, FSharpList<Reaction>> terminalCase) {
             
             // Each terminal case pairs the conditions that pick it out with the sequence of
             // reactions taken to reach it.
-            FSharpSet<Cond> terminalMConds = _arg1.Item1;
-            FSharpList<Reaction> takenSequence = _arg1.Item2;
+            FSharpSet<Cond> terminalMConds = terminalCase.Item1;
+            FSharpList<Reaction> takenSequence = terminalCase.Item2;
             string details;
 
             //This is the "induction" on the list of reaction. 
@@ -439,8 +435,8 @@ using static Helper;
 
             // Names and cases are zipped by position; both come from the same comp.terminal set,
             // so their counts agree.
-            return buildString(ListModule.Zip(Terminates.terminalCaseNameList(comp), SetModule.ToList(comp.terminal)), "", FuncConvert.FromFunc((Tuple<string, Tuple<FSharpSet<Cond>, FSharpList<Reaction>>> _arg1) => {
-                return Terminates.terminatesCase<a>(comp, reach, init, _arg1.Item1, _arg1.Item2);
+            return buildString(ListModule.Zip(Terminates.terminalCaseNameList(comp), SetModule.ToList(comp.terminal)), "", FuncConvert.FromFunc((Tuple<string, Tuple<FSharpSet<Cond>, FSharpList<Reaction>>> namedCase) => {
+                return Terminates.terminatesCase<a>(comp, reach, init, namedCase.Item1, namedCase.Item2);
             })
             );
         }

@@ -15,12 +15,12 @@ static class ComposeResult {
     /// </summary>
     public static string zeros<a>(FSharpList<int> initialCounts, a init) 
         => Helper.buildString<Tuple<int, int>>(
-            ListModule.Filter<Tuple<int, int>>(FSharpFunc<Tuple<int, int>, bool>.FromConverter((_arg1) => {
-                var i = _arg1.Item1;
-                var v = _arg1.Item2;
+            ListModule.Filter<Tuple<int, int>>(FSharpFunc<Tuple<int, int>, bool>.FromConverter((count) => {
+                var i = count.Item1;
+                var v = count.Item2;
 
                 return v != -1;
-            }), ListModule.Indexed<int>(initialCounts)), " ∧ ", FSharpFunc<Tuple<int, int>, string>.FromConverter(_arg2 => { var i = _arg2.Item1; var v = _arg2.Item2; return $"{init}!{i} = {v}"; }));
+            }), ListModule.Indexed<int>(initialCounts)), " ∧ ", FSharpFunc<Tuple<int, int>, string>.FromConverter(count => { var i = count.Item1; var v = count.Item2; return $"{init}!{i} = {v}"; }));
 
     /// <summary>
     /// Asserts that each species the component never affects keeps its initial value in reach. With
@@ -45,16 +45,16 @@ static class ComposeResult {
     /// </summary>
     public static string compUnaffectedAndKnown<a>(FSharpList<int> initialCounts, Components.Component comp, a reach) {
         var str = Helper.buildString<Tuple<int, int>>(
-          SeqModule.Filter<Tuple<int, int>>((FSharpFunc<Tuple<int, int>, bool>.FromConverter(_arg1 => 
+          SeqModule.Filter<Tuple<int, int>>((FSharpFunc<Tuple<int, int>, bool>.FromConverter(count => 
           {
 
-            int i = _arg1.Item1, v0 = _arg1.Item2;
+            int i = count.Item1, v0 = count.Item2;
 
             return  !Direct.effects(comp, i) && v0 != -1;
           })), SeqModule.Zip<int, int>(SeqModule.ToList<int>(
-                                   Operators.CreateSequence<int>(Operators.OperatorIntrinsics.RangeInt32(0, 1, Start.mol_num(comp) - 1))), initialCounts)), "∧", FSharpFunc<Tuple<int, int>, string>.FromConverter(_arg2 => 
+                                   Operators.CreateSequence<int>(Operators.OperatorIntrinsics.RangeInt32(0, 1, Start.mol_num(comp) - 1))), initialCounts)), "∧", FSharpFunc<Tuple<int, int>, string>.FromConverter(count => 
                                                                {
-                                                                int i = _arg2.Item1, v0 = _arg2.Item2;
+                                                                int i = count.Item1, v0 = count.Item2;
 
 
                                                                        return $"{reach}!{i}={v0}";}));
@@ -82,13 +82,13 @@ static class ComposeResult {
     /// resultsByCaseNames counts through, so each name gN refers to the same goal in both places.
     /// </summary>
     public static string resultsByCase<a>(Components.Component comp, a reach, a init) {
-        var FSharpList = SetModule.ToList(comp.goals);
+        var goals = SetModule.ToList(comp.goals);
         return Helper.buildString<Tuple<int, Tuple<FSharpSet<Components.Cond>, FSharpSet<Components.Cond>, bool>>>(
                                 ListModule.Zip<int, Tuple<FSharpSet<Components.Cond>, FSharpSet<Components.Cond>, bool>>(SeqModule.ToList<int>(
-                        Operators.CreateSequence<int>(Operators.OperatorIntrinsics.RangeInt32(0, 1, SetModule.Count<System.Tuple<Microsoft.FSharp.Collections.FSharpSet<Components.Cond>, Microsoft.FSharp.Collections.FSharpSet<Components.Cond>, bool>>(comp.goals) - 1))), FSharpList), "", FSharpFunc<Tuple<int, Tuple<FSharpSet<Components.Cond>, FSharpSet<Components.Cond>, bool>>, string>.FromConverter((_arg1) =>
+                        Operators.CreateSequence<int>(Operators.OperatorIntrinsics.RangeInt32(0, 1, SetModule.Count<System.Tuple<Microsoft.FSharp.Collections.FSharpSet<Components.Cond>, Microsoft.FSharp.Collections.FSharpSet<Components.Cond>, bool>>(comp.goals) - 1))), goals), "", FSharpFunc<Tuple<int, Tuple<FSharpSet<Components.Cond>, FSharpSet<Components.Cond>, bool>>, string>.FromConverter((indexed) =>
         {
-            int goal = _arg1.Item1; 
-            var item = _arg1.Item2;
+            int goal = indexed.Item1; 
+            var item = indexed.Item2;
             return ComposeResult.resultByCase(reach, init, goal, item);
         }));
     }
