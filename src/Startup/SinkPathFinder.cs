@@ -347,8 +347,7 @@ public static partial class SinkPathFinder
             {
                 return false;
             }
-            var _obj = (Count.Small)count;
-            long item = _obj.item;
+            long item = ((Count.Small)count).item;
             // Both values are cut to int before comparing, so only their low 32 bits decide. For
             // example, needing 3 when the count is 2 is a shortage.
             return (int)r > (int)item;
@@ -427,7 +426,6 @@ public static partial class SinkPathFinder
 
         public override bool Invoke(Tuple<int, Tuple<long, long, Count>> tupledArg)
         {
-            int _ = tupledArg.Item1;
             Tuple<long, long, Count> tuple = tupledArg.Item2;
             // Keeps a species only when the reaction uses more of it than it makes, meaning a net
             // loss. For example, 2 consumed and 1 produced is kept, while 1 and 1 is dropped.
@@ -443,7 +441,7 @@ public static partial class SinkPathFinder
         [System.Diagnostics.DebuggerNonUserCodeAttribute()]
         internal ConsumptionCond() { }
 
-        public override Cond Invoke(Tuple<int, Tuple<long, long, Count>> _arg4)
+        public override Cond Invoke(Tuple<int, Tuple<long, long, Count>> entry)
         {
             // Gives an empty set of terms with LTE for every entry, whatever the input.
             return new Cond(new FSharpSet<CondTerm>(FSharpList<CondTerm>.Empty), Comparator.LTE);
@@ -465,7 +463,6 @@ public static partial class SinkPathFinder
         public override bool Invoke(Tuple<int, Tuple<long, long, Count>> tupledArg)
         {
             int j = tupledArg.Item1;
-            Tuple<long, long, Count> tuple = tupledArg.Item2;
             return j != this.i;
         }
     }
@@ -495,16 +492,16 @@ public static partial class SinkPathFinder
             this.consumptionAmounts = consumptionAmounts;
         }
 
-        public override string Invoke(Tuple<int, Tuple<long, long, Count>> _arg5)
+        public override string Invoke(Tuple<int, Tuple<long, long, Count>> entry)
         {
-            long item = _arg5.Item2.Item1;
-            int item2 = _arg5.Item1;
+            long consumed = entry.Item2.Item1;
+            int species = entry.Item1;
             // Builds one condition for each consumed species other than this one; it is matched by
             // index, not by value, so a species with equal amounts elsewhere is still included.
-            FSharpList<Cond> conds = ListModule.Map(ConsumptionCond.Instance, ListModule.Filter(new OtherIndex(item2), this.consumptionAmounts));
-            // The range runs from 0 to item inclusive, so it has item + 1 entries. For example, a
-            // reactant amount of 2 gives indices 0, 1 and 2, which is three conditions.
-            FSharpList<Cond> fscounts = ListModule.Map(IndexCond.Instance, SeqModule.ToList(Operators.CreateSequence(Operators.OperatorIntrinsics.RangeInt32(0, 1, (int)item))));
+            FSharpList<Cond> conds = ListModule.Map(ConsumptionCond.Instance, ListModule.Filter(new OtherIndex(species), this.consumptionAmounts));
+            // The range runs from 0 to consumed inclusive, so it has consumed + 1 entries. For
+            // example, a reactant amount of 2 gives indices 0, 1 and 2, which is three conditions.
+            FSharpList<Cond> countConds = ListModule.Map(IndexCond.Instance, SeqModule.ToList(Operators.CreateSequence(Operators.OperatorIntrinsics.RangeInt32(0, 1, (int)consumed))));
             return "";
         }
     }
@@ -514,8 +511,8 @@ public static partial class SinkPathFinder
     {
         // Zip3 throws unless reactants, products and state have the same length. The index is
         // added before filtering, so each kept entry still carries its species position.
-        FSharpList<Tuple<int, Tuple<long, long, Count>>> fslist = ListModule.Filter(IsConsumed.Instance, ListModule.Indexed(ListModule.Zip3(reaction.reactants, reaction.products, state)));
-        return ListModule.Map(new ConsumptionDescriber(fslist), fslist);
+        FSharpList<Tuple<int, Tuple<long, long, Count>>> consumed = ListModule.Filter(IsConsumed.Instance, ListModule.Indexed(ListModule.Zip3(reaction.reactants, reaction.products, state)));
+        return ListModule.Map(new ConsumptionDescriber(consumed), consumed);
     }
 }
 
