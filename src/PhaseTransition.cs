@@ -53,7 +53,7 @@ public static partial class PhaseTransition
 
         /*reactions : */SetModule.Filter(FSharpFunc<Reactions.Reaction, bool>.FromConverter(x => ListModule.Item(zi, x.reactants) == 2L), network.reactions),
 
-        /*goals : */setOf(
+        /*invariants : */setOf(
             new Goal(setOf<Components.Cond>(), setOf(cond(Components.Comparator.Eq,
                 term(1, zi, init, 0), term(-2, zNext, reach, 0), term(-1, zi, reach, 0), term(2, zNext, init, 0))), false),
             new Goal(setOf<Components.Cond>(), setOf(cond(Components.Comparator.Eq,
@@ -63,7 +63,7 @@ public static partial class PhaseTransition
             new Goal(setOf<Components.Cond>(), setOf(cond(Components.Comparator.LTE,
                 term(1, zi, reach, 0), term(-1, zi, init, 0))), false)),
 
-        /*assumed goals : */setOf(
+        /*goals : */setOf(
             new Goal(
                 setOf(cond(Components.Comparator.Eq, term(1, zi, init, 2))),
                 setOf(
@@ -77,10 +77,10 @@ public static partial class PhaseTransition
                     cond(Components.Comparator.Eq, term(-1, zi, init, 0), term(1, -1, init, 0), term(2, c, reach, 0), term(-2, c, init, 0))),
                 false)),
 
-        /*starts : */setOf(new StartCase(SetModule.Empty<Components.Cond>(),
+        /*terminal : */setOf(new StartCase(SetModule.Empty<Components.Cond>(),
             SetModule.ToList(SetModule.Filter(FSharpFunc<Reactions.Reaction, bool>.FromConverter(x => ListModule.Item(zi, x.reactants) == 2L), network.reactions)))),
 
-        /*filter : */ListModule.Map(FSharpFunc<int, FSharpSet<Components.SpeciesScale>>.FromConverter(idx =>
+        /*bounds : */ListModule.Map(FSharpFunc<int, FSharpSet<Components.SpeciesScale>>.FromConverter(idx =>
             idx == c ? setOf(new Components.SpeciesScale(1, c), new Components.SpeciesScale(1, zi))
             : idx == zNext ? setOf(new Components.SpeciesScale(1, zNext), new Components.SpeciesScale(1, zi))
             : setOf(new Components.SpeciesScale(1, idx))),
@@ -104,7 +104,7 @@ public static partial class PhaseTransition
         /*reactions : */SetModule.Filter(FSharpFunc<Reactions.Reaction, bool>.FromConverter(x =>
             ListModule.Item(r, x.reactants) == 1L || ListModule.Item(zn, x.reactants) == 2L), network.reactions),
 
-        /*goals : */setOf(
+        /*invariants : */setOf(
             new Goal(
                 setOf(cond(Components.Comparator.LTE, term(-1, zn, init, 0), term(1, -1, reach, 0))),
                 setOf(cond(Components.Comparator.LTE, term(-1, zn, reach, 0), term(1, -1, reach, 0))),
@@ -125,7 +125,7 @@ public static partial class PhaseTransition
                     term(-1, r, init, 0), term(-1, b, init, 0), term(-1, zn, init, 0))),
                 false)),
 
-        /*assumed goals : */setOf(
+        /*goals : */setOf(
             new Goal(
                 setOf(
                     cond(Components.Comparator.Eq, term(1, zn, init, 0)),
@@ -153,14 +153,14 @@ public static partial class PhaseTransition
                     cond(Components.Comparator.LTE, term(-1, b, reach, 0), term(1, -1, init, 0))),
                 false)),
 
-        /*starts : */setOf(new StartCase(SetModule.Empty<Components.Cond>(),
+        /*terminal : */setOf(new StartCase(SetModule.Empty<Components.Cond>(),
             ListModule.Append(
                 SetModule.ToList(SetModule.Filter(FSharpFunc<Reactions.Reaction, bool>.FromConverter(x => ListModule.Item(zn, x.reactants) == 2L), network.reactions)),
                 ListModule.Append(
                     SetModule.ToList(SetModule.Filter(FSharpFunc<Reactions.Reaction, bool>.FromConverter(x => ListModule.Item(b, x.reactants) == 1L), network.reactions)),
                     SetModule.ToList(SetModule.Filter(FSharpFunc<Reactions.Reaction, bool>.FromConverter(x => ListModule.Item(zn, x.reactants) == 1L), network.reactions)))))),
 
-        /*filter : */ListModule.Map(FSharpFunc<int, FSharpSet<Components.SpeciesScale>>.FromConverter(i =>
+        /*bounds : */ListModule.Map(FSharpFunc<int, FSharpSet<Components.SpeciesScale>>.FromConverter(i =>
             (i == b || i == r) ? setOf(new Components.SpeciesScale(1, r), new Components.SpeciesScale(1, b), new Components.SpeciesScale(1, zn))
             : setOf(new Components.SpeciesScale(1, i))),
             rangeList(0, network.names.Length - 1)),
