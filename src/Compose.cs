@@ -72,10 +72,7 @@ public static class Compose
 
         public override string Invoke(Tuple<FSharpSet<Cond>, FSharpSet<Cond>, bool> tupledArg)
         {
-            FSharpSet<Cond> item = tupledArg.Item1;
-            FSharpSet<Cond> item2 = tupledArg.Item2;
-            bool item3 = tupledArg.Item3;
-            return Result.goalString<string, bool>("ns", "ms", item, item2, item3);
+            return Result.goalString<string, bool>("ns", "ms", tupledArg.Item1, tupledArg.Item2, tupledArg.Item3);
         }
 
         internal static readonly GoalNsMs Instance = new GoalNsMs();
@@ -94,10 +91,7 @@ public static class Compose
 
         public override string Invoke(Tuple<FSharpSet<Cond>, FSharpSet<Cond>, bool> tupledArg)
         {
-            FSharpSet<Cond> item = tupledArg.Item1;
-            FSharpSet<Cond> item2 = tupledArg.Item2;
-            bool item3 = tupledArg.Item3;
-            return Result.goalString<string, bool>("qs", "ms", item, item2, item3);
+            return Result.goalString<string, bool>("qs", "ms", tupledArg.Item1, tupledArg.Item2, tupledArg.Item3);
         }
 
         internal static readonly GoalQsMs Instance = new GoalQsMs();
@@ -116,10 +110,7 @@ public static class Compose
 
         public override string Invoke(Tuple<FSharpSet<Cond>, FSharpSet<Cond>, bool> tupledArg)
         {
-            FSharpSet<Cond> item = tupledArg.Item1;
-            FSharpSet<Cond> item2 = tupledArg.Item2;
-            bool item3 = tupledArg.Item3;
-            return Result.goalString<string, bool>("ns", "qs", item, item2, item3);
+            return Result.goalString<string, bool>("ns", "qs", tupledArg.Item1, tupledArg.Item2, tupledArg.Item3);
         }
 
         internal static readonly GoalNsQs Instance = new GoalNsQs();
@@ -139,10 +130,7 @@ public static class Compose
 
         public override string Invoke(Tuple<FSharpSet<Cond>, FSharpSet<Cond>, bool> tupledArg)
         {
-            FSharpSet<Cond> item = tupledArg.Item1;
-            FSharpSet<Cond> item2 = tupledArg.Item2;
-            bool item3 = tupledArg.Item3;
-            return Result.goalString<string, bool>("ns", "ms", item, item2, item3);
+            return Result.goalString<string, bool>("ns", "ms", tupledArg.Item1, tupledArg.Item2, tupledArg.Item3);
         }
 
         internal static readonly GoalResultNsMs Instance = new GoalResultNsMs();

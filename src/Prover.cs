@@ -34,7 +34,7 @@ public static partial class Prover
 	[CompilationArgumentCounts(new int[] { 1, 1, 1, 1 })]
 	public static void prove(string directory, FSharpList<int> initialCounts, FSharpList<Component> comps, string headPath)
 	{
-	  DirectoryInfo value = Directory.CreateDirectory(directory);
+	  Directory.CreateDirectory(directory);
 	  // Throws if comps is empty or the first component has no reactions. The reactant vector
 	  // length of the smallest reaction is taken as the species count for every component.
 	  proveHelper<string>(directory, initialCounts, comps.Head.reactions.MinimumElement.reactants.Length);

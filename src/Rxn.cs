@@ -33,9 +33,9 @@ public static class Rxn {
     public static string rxnsText(FSharpSet<Reactions.Reaction> reactions) {
         // The fold visits the set in its own element order, so the output order follows the set's
         // ordering of reactions.
-        string rxns1 = SetModule.Fold<Reactions.Reaction, string>(Rxn.RxnTextFolder.Instance, "", reactions);
-        string rxns2 = Rxn.rxnList(reactions);
-        return PrintfModule.PrintFormatToStringThen<string>(new Microsoft.FSharp.Core.PrintfFormat<string, Unit, string, string, Tuple<string, string>>("\r\n    %P()\r\n    definition rxns :: \"rxn set\"\r\n      where\r\n        \"rxns = {%P()}\"\r\n    ", new object[]{ rxns1, rxns2 }, null));
+        string rxnDefs = SetModule.Fold<Reactions.Reaction, string>(Rxn.RxnTextFolder.Instance, "", reactions);
+        string rxnNames = Rxn.rxnList(reactions);
+        return PrintfModule.PrintFormatToStringThen<string>(new Microsoft.FSharp.Core.PrintfFormat<string, Unit, string, string, Tuple<string, string>>("\r\n    %P()\r\n    definition rxns :: \"rxn set\"\r\n      where\r\n        \"rxns = {%P()}\"\r\n    ", new object[]{ rxnDefs, rxnNames }, null));
     }
 
     [Serializable]
