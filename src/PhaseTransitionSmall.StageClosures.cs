@@ -71,8 +71,8 @@ public static partial class PhaseTransitionSmall {
   }
 
   /// <summary>
-  /// Reaction test for stage 1's reactions: true exactly when the reaction's reactant count at index Z1 is
-  /// 2, so a reaction consuming one Z1, or three, does not match.
+  /// Stage 1's reactions: true exactly when the reaction's reactant count at index Z1 is 2, so a
+  /// reaction consuming one Z1, or three, does not match.
   /// </summary>
   [Serializable]
   internal sealed class Stage1Reactions : FSharpFunc<Reactions.Reaction, bool> {
